@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+
+namespace TeamEXPRO
+{
+	internal class ListViewEx : ListView
+	{
+		protected override void CreateHandle()
+		{
+			base.CreateHandle();
+			NativeMethods.SetWindowTheme(this.Handle, "explorer", null);
+			NativeMethods.SendMessage(this.Handle, NativeMethods.LVM_SETEXTENDEDLISTVIEWSTYLE, 0,
+					NativeMethods.LVS_EX_DOUBLEBUFFER | NativeMethods.LVS_EX_FULLROWSELECT | (this.CheckBoxes ? NativeMethods.LVS_EX_CHECKBOXES : 0));
+		}
+
+		public void ExpandAllColumnsToFit()
+		{
+			foreach (var item in Columns)
+			{
+				var c = (ColumnHeader) item;
+				c.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
+			}
+		}
+	}
+}
