@@ -135,6 +135,7 @@ namespace TeamEXPRO
             this.CommentBox.Size = new System.Drawing.Size(386, 83);
             this.CommentBox.TabIndex = 10;
             this.CommentBox.Text = "";
+            this.CommentBox.Leave += new System.EventHandler(this.CommentBoxLeave);
             // 
             // previousCommentsControl1
             // 

@@ -89,6 +89,7 @@ namespace TeamEXPRO
 
         public void Undo()
         {
+            nodeContextMenuStrip1.CommandUndo();
         }
 
         public void UpdateGui()
@@ -141,17 +142,17 @@ namespace TeamEXPRO
 
         public void CreateNewFolder()
         {
-
+            nodeContextMenuStrip1.CommandCreateNewFolder();
         }
 
         public void ImportItem()
         {
-
+            nodeContextMenuStrip1.CommandImportItems();
         }
 
         public void DeleteItem()
         {
-
+            nodeContextMenuStrip1.CommandDeleteItems();
         }
 
         #endregion
@@ -483,9 +484,9 @@ namespace TeamEXPRO
                 var tfsItem = (TfsSourceControlItem)itemNode;
                 // Only TFS items can be selected this way, looked up by their lower-cased server
                 // path.
-                if (_nodeList.ContainsKey(tfsItem.Item.ServerItem.ToLower()))
+                if (_nodeList.ContainsKey(tfsItem.FullServerPath.ToLower()))
                 {
-                    var sourceControlItem = _nodeList[tfsItem.Item.ServerItem.ToLower()];
+                    var sourceControlItem = _nodeList[tfsItem.FullServerPath.ToLower()];
                      
                     treeView1.SelectedNode = sourceControlItem.Node;
                     sourceControlItem.Node.EnsureVisible();
@@ -527,6 +528,7 @@ namespace TeamEXPRO
                 treeView1.Invoke(del, parent,childNode ,"unimportedclosedfolder16x16.ico");
                 item = new LocalItem(LoggingControl);
                 item.Node = childNode;
+                childNode.Tag = item;
               
                 item.FullLocalPath = Path.Combine(parentNode.FullLocalPath, directoryName);
                 item.FullServerPath = parentNode.FullServerPath + "/" + directoryName;
@@ -624,6 +626,8 @@ namespace TeamEXPRO
         private void TreeView1AfterSelect(object sender, TreeViewEventArgs e)
         {
             var item = (SourceControlItem)e.Node.Tag;
+            // The navigator commands (GetLatest, CheckIn, ...) act on the menu's item list.
+            nodeContextMenuStrip1.ItemNodeList = new List<SourceControlItem> { item };
             if (NodeClick != null)
             {
                 NodeClick(this, new NodeClickEventArgs(item));
@@ -691,9 +695,30 @@ namespace TeamEXPRO
 			}
         }
 
+        /// <summary>
+        /// Renames a folder that exists only locally, on disk and in its item; any other edit,
+        /// an unchanged label or a failed rename is cancelled.
+        /// </summary>
         private void treeView1_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-           
+            var itemNode = (SourceControlItem) e.Node.Tag;
+            var tfsItem = itemNode as TfsSourceControlItem;
+            if (e.Label == null || (tfsItem != null && tfsItem.Item != null))
+            {
+                e.CancelEdit = true;
+                return;
+            }
+            try
+            {
+                var newPath = Path.Combine(Path.GetDirectoryName(itemNode.FullLocalPath), e.Label);
+                Directory.Move(itemNode.FullLocalPath, newPath);
+                itemNode.FullLocalPath = newPath;
+                itemNode.LocalFileNameOnly = e.Label;
+            }
+            catch (Exception)
+            {
+                e.CancelEdit = true;
+            }
         }
 
         private void TreeView1KeyDown(object sender, KeyEventArgs e)

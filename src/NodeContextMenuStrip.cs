@@ -156,10 +156,12 @@ namespace TeamEXPRO
 
         public void CommandUndo()
         {
+            Undo_Click(this, EventArgs.Empty);
         }
 
         public void CommandCreateNewFolder()
         {
+            CreateNewFolderClick(this, EventArgs.Empty);
         }
 
         public void CommandImportItems()
@@ -256,6 +258,7 @@ namespace TeamEXPRO
             bool canViewFile = true;
             bool canViewHistory = true;
             bool canUndo = true;
+            bool canCreateNewFolder = true;
 
             foreach (SourceControlItem itemNode in itemNodeList)
             {
@@ -287,11 +290,13 @@ namespace TeamEXPRO
                     }
                 }
 
-                if (itemNode.ItemType == SourceControlItemType.FolderItem)
+                if (itemNode.ItemType == SourceControlItemType.Folder)
                 {
                     canViewFile = false;
                     canViewHistory = false;
                 }
+                else
+                    canCreateNewFolder = false;
 
                 if (itemNode.PendingChange == null)
                 {
@@ -322,6 +327,7 @@ namespace TeamEXPRO
             s.CanViewFile = canViewFile;
             s.CanViewHistory = canViewHistory;
             s.CanUndo = canUndo;
+            s.CanCreateNewFolder = canCreateNewFolder;
 
             return s;
         }

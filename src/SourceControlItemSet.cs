@@ -83,8 +83,8 @@ namespace TeamEXPRO
                     // The returned value is not used.
                     provider.GetLatestItemVersion(item.ArtifactUriLatestItemVersion);
                     itemNode.ItemType = item.ItemType == Microsoft.TeamFoundation.VersionControl.Client.ItemType.Folder
-                        ? SourceControlItemType.FolderItem
-                        : SourceControlItemType.FileItem;
+                        ? SourceControlItemType.Folder
+                        : SourceControlItemType.File;
                     itemNode.FullLocalPath = workspace.GetWorkingFolderForServerItem(itemNode);
 
                     Add(itemNode);

@@ -59,6 +59,10 @@ namespace TeamEXPRO
     public abstract bool CheckOut(SourceControlItem item, bool recursive);
     public abstract bool Undo(SourceControlItem item);
     /// <summary>
+    /// Pends the item's delete on the server; it is checked in like any other change.
+    /// </summary>
+    public abstract bool DeleteItem(SourceControlItem item);
+    /// <summary>
     /// The three reviewer comments are passed through as given; CheckIn on an item sends the values
     /// taken from the check-in dialog.
     /// </summary>

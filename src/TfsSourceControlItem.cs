@@ -60,13 +60,11 @@ namespace TeamEXPRO
         }
 
         // We're looking at the local file size
-        string pathAndFileName = Path.Combine(FullLocalPath, LocalFileNameOnly);
-
-        bool fileExists = File.Exists(pathAndFileName);
+        bool fileExists = File.Exists(FullLocalPath);
 
         if (fileExists)
         {
-          FileInfo fileInfo = new FileInfo(pathAndFileName);
+          FileInfo fileInfo = new FileInfo(FullLocalPath);
           return fileInfo.Length;
         }
         else if (Item == null)
@@ -263,21 +261,18 @@ namespace TeamEXPRO
     }
 
     /// <summary>
-    /// Path.Combine throws if FullLocalPath or LocalFileNameOnly is null; a missing file gives
-    /// DateTime.MinValue.
+    /// A missing file gives DateTime.MinValue.
     /// </summary>
     public override DateTime ModifiedDate
     {
       get
       {
         // We're looking at the local file time
-        string pathAndFileName = Path.Combine(FullLocalPath, LocalFileNameOnly);
-
-        bool fileExists = File.Exists(pathAndFileName);
+        bool fileExists = File.Exists(FullLocalPath);
 
         if (fileExists)
         {
-          FileInfo fileInfo = new FileInfo(pathAndFileName);
+          FileInfo fileInfo = new FileInfo(FullLocalPath);
           return fileInfo.LastWriteTime;
         }
 
@@ -343,6 +338,7 @@ namespace TeamEXPRO
 
     public override void Undo()
     {
+      Workspace.Undo(this);
     }
 
     public override void CheckOut()
@@ -382,17 +378,25 @@ namespace TeamEXPRO
 
     public override void DeleteServerCopy()
     {
-
+      Workspace.DeleteItem(this);
     }
 
     public override void DeleteLocalCopy()
     {
-
+      try
+      {
+        DirectoryEx.DeleteRecursive(FullLocalPath);
+      }
+      catch (Exception ex)
+      {
+        MessageBox.Show(ex.Message);
+      }
     }
 
     public override void DeleteServerAndLocalCopies()
     {
-
+      DeleteServerCopy();
+      DeleteLocalCopy();
     }
 
     public override bool CheckIn(string comment, string codeReviewerComment, string performanceReviewerComment,

@@ -61,8 +61,7 @@ namespace TeamEXPRO
 		{
 			ItemSpec[] specItem = new ItemSpec[1];
 			specItem[0] = new ItemSpec(item.FullServerPath, RecursionType.Full);
-			_workspace.VersionControlServer.GetBranchHistory(specItem, VersionSpec.Latest);
-			return null;
+			return TfsSourceControlBranch.FromHistory(_workspace.VersionControlServer.GetBranchHistory(specItem, VersionSpec.Latest));
 		}
 
 		public override List<SourceControlPendingChange> GetPendingChanges()
@@ -163,7 +162,7 @@ namespace TeamEXPRO
 				newItem.ChangeSetId = 0;
 				newItem.PendingChange = tfsPendingChange;
 				newItem.ItemType = (tfsPendingChange.PendingChange.ItemType == ItemType.Folder ?
-					SourceControlItemType.Directory : SourceControlItemType.File);
+					SourceControlItemType.Folder : SourceControlItemType.File);
 				newItem.FullLocalPath = item.Name;
 				changes.Add(newItem);
 			}
@@ -201,13 +200,18 @@ namespace TeamEXPRO
 		public override bool ImportItem(SourceControlItem item, string comment, bool recursive)
 		{
 			var itemsPended = _workspace.PendAdd(item.FullLocalPath, recursive);
-			return itemsPended == 1;
+			return itemsPended > 0;
 		}
 
 		public override bool Undo(SourceControlItem item)
 		{
 			var itemsUndone = _workspace.Undo(item.FullLocalPath);
-			return itemsUndone == 1;
+			return itemsUndone > 0;
+		}
+
+		public override bool DeleteItem(SourceControlItem item)
+		{
+			return _workspace.PendDelete(item.FullServerPath) > 0;
 		}
 
 		public override bool LabelItems(List<SourceControlItem> items, string labelName, string comment)
@@ -229,7 +233,7 @@ namespace TeamEXPRO
 		public override bool CheckOut(SourceControlItem item, bool recursive)
 		{
 			var itemsPended = _workspace.PendEdit(item.FullServerPath, recursive ? RecursionType.Full : RecursionType.OneLevel);
-			return itemsPended == 1;
+			return itemsPended > 0;
 		}
 
 		public override bool CheckIn(SourceControlItem item, string comment, string codeReviewerComment,

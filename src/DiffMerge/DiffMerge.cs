@@ -1,0 +1,4 @@
+// OptionsForm names this namespace; nothing in it is needed yet.
+namespace TeamEXPRO.DiffMerge
+{
+}
