@@ -121,7 +121,7 @@ namespace TeamEXPRO
       // 
       CompareName.Location = new Point(100, 12);
       CompareName.Name = "CompareName";
-      CompareName.Size = new Size(312, 20);
+      CompareName.Size = new Size(216, 20);
       CompareName.TabIndex = 1;
       // 
       // kryptonLabel2

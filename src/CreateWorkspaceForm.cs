@@ -37,15 +37,22 @@ namespace TeamEXPRO
         }
 
         /// <summary>
-        /// The dialog stays open when the workspace cannot be created. The local folder is made
-        /// once the workspace exists, since connecting watches it.
+        /// A connected copy of the chosen server creates the workspace, so the server in the tree
+        /// keeps its state: Connect Workspace stays offered for it, and a workspace it has open is
+        /// not replaced. The dialog stays open when the workspace cannot be created. The local
+        /// folder is made once the workspace exists, since connecting watches it.
         /// </summary>
         private void ButtonOkClick(object sender, EventArgs e)
         {
             if (ServerName.SelectedIndex >= 0)
             {
-                var server = MainForm.Servers[ServerName.SelectedIndex];
-                if ((server.IsConnected || server.Connect()) &&
+                var saved = MainForm.Servers[ServerName.SelectedIndex];
+                var server = new TfsSourceControlServer(null)
+                {
+                    Name = saved.Name, Uri = saved.Uri, Port = saved.Port, UseWindowsCredentials = saved.UseWindowsCredentials,
+                    LoginUserName = saved.LoginUserName, LoginPassword = saved.LoginPassword, LoginDomain = saved.LoginDomain
+                };
+                if (server.Connect() &&
                     server.GetWorkspace().CreateWorkspace(WorkspaceName.Text, ServerFolder.Text, LocalFolder.Text))
                 {
                     Directory.CreateDirectory(LocalFolder.Text);

@@ -89,7 +89,6 @@ namespace TeamEXPRO
 
         public void Undo()
         {
-            nodeContextMenuStrip1.CommandUndo();
         }
 
         public void UpdateGui()
@@ -142,17 +141,17 @@ namespace TeamEXPRO
 
         public void CreateNewFolder()
         {
-            nodeContextMenuStrip1.CommandCreateNewFolder();
+
         }
 
         public void ImportItem()
         {
-            nodeContextMenuStrip1.CommandImportItems();
+
         }
 
         public void DeleteItem()
         {
-            nodeContextMenuStrip1.CommandDeleteItems();
+
         }
 
         #endregion
@@ -626,8 +625,6 @@ namespace TeamEXPRO
         private void TreeView1AfterSelect(object sender, TreeViewEventArgs e)
         {
             var item = (SourceControlItem)e.Node.Tag;
-            // The navigator commands (GetLatest, CheckIn, ...) act on the menu's item list.
-            nodeContextMenuStrip1.ItemNodeList = new List<SourceControlItem> { item };
             if (NodeClick != null)
             {
                 NodeClick(this, new NodeClickEventArgs(item));

@@ -156,12 +156,10 @@ namespace TeamEXPRO
 
         public void CommandUndo()
         {
-            Undo_Click(this, EventArgs.Empty);
         }
 
         public void CommandCreateNewFolder()
         {
-            CreateNewFolderClick(this, EventArgs.Empty);
         }
 
         public void CommandImportItems()

@@ -27,8 +27,13 @@ namespace TeamEXPRO
 
         private void CommentsSelectedIndexChanged(object sender, EventArgs e)
         {
-            if (Comments.SelectedIndex >= 0 && CommentSelected != null)
-                CommentSelected((string)Comments.Items[Comments.SelectedIndex]);
+            if (Comments.SelectedIndex < 0)
+                return;
+            var comment = (string)Comments.Items[Comments.SelectedIndex];
+            // Cleared so that the same comment can be picked again.
+            Comments.SelectedIndex = -1;
+            if (CommentSelected != null)
+                CommentSelected(comment);
         }
 
         private void InitializeComponent()

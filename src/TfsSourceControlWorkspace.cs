@@ -233,7 +233,7 @@ namespace TeamEXPRO
 		public override bool CheckOut(SourceControlItem item, bool recursive)
 		{
 			var itemsPended = _workspace.PendEdit(item.FullServerPath, recursive ? RecursionType.Full : RecursionType.OneLevel);
-			return itemsPended > 0;
+			return itemsPended == 1;
 		}
 
 		public override bool CheckIn(SourceControlItem item, string comment, string codeReviewerComment,

@@ -161,10 +161,10 @@ namespace TeamEXPRO.Dialogs
         });
       HistoryList.FullRowSelect = true;
       HistoryList.HideSelection = false;
-      HistoryList.Location = new Point(12, 12);
+      HistoryList.Location = new Point(12, 28);
       HistoryList.MultiSelect = false;
       HistoryList.Name = "HistoryList";
-      HistoryList.Size = new Size(640, 282);
+      HistoryList.Size = new Size(640, 266);
       HistoryList.TabIndex = 0;
       HistoryList.UseCompatibleStateImageBehavior = false;
       HistoryList.View = View.Details;
@@ -178,7 +178,7 @@ namespace TeamEXPRO.Dialogs
       // ColumnDate
       // 
       ColumnDate.Text = "Date";
-      ColumnDate.Width = 120;
+      ColumnDate.Width = 130;
       // 
       // ColumnCommitter
       // 

@@ -378,14 +378,7 @@ namespace ComponentFactory.Krypton.Toolkit
 
         internal void AddSpecButton(ButtonSpecAny spec)
         {
-            var button = new Button
-            {
-                Size = new Size(22, 22),
-                Image = spec.Image,
-                FlatStyle = FlatStyle.Flat,
-                TabStop = false
-            };
-            button.FlatAppearance.BorderSize = 0;
+            var button = new Button { Size = new Size(22, 22), Image = spec.Image, TabStop = false };
             button.Click += (sender, e) => spec.PerformClick();
             _specButtons.Add(button);
             Controls.Add(button);

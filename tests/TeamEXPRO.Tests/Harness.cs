@@ -24,6 +24,10 @@ namespace TeamEXPRO.Tests
         {
             foreach (var name in new[] { "HOME", "XDG_CONFIG_HOME", "XDG_DATA_HOME" })
                 Environment.SetEnvironmentVariable(name, NewDir(name));
+            // A registered-program opener that only notes what it was asked to open.
+            var bin = NewDir("bin");
+            Ui.Script("echo \"$1\" >> \"" + Ui.OpenedLog + "\"", Path.Combine(bin, "xdg-open"));
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             AppDomain.CurrentDomain.DomainUnload += (s, e) => { try { Directory.Delete(Root, true); } catch (Exception) { } };
         }
 
@@ -79,13 +83,19 @@ namespace TeamEXPRO.Tests
             Next(f =>
             {
                 if (set != null) set(f);
-                Find<ButtonBase>(f, button).PerformClick();
+                Find<Button>(f, button).PerformClick();
             });
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return parent.Controls.Find(name, true).OfType<T>().First();
+        }
+
+        /// <summary>The next dialog (a message box) is answered with the given button.</summary>
+        public static void Reply(DialogResult result)
+        {
+            Next(f => f.DialogResult = result);
         }
 
         /// <summary>The text a message box shows.</summary>
@@ -140,6 +150,7 @@ namespace TeamEXPRO.Tests
         {
             Assert.NotNull(Env.Root);
             Properties.Settings.Default.Reset();
+            File.Delete(SourceControlServers.GetServersFileName());
         }
 
         public virtual void Dispose()
@@ -157,12 +168,13 @@ namespace TeamEXPRO.Tests
         public readonly LogControl Log = new LogControl();
         public readonly TfsSourceControlServer Server;
         public readonly string Local;
+        public readonly string Store;
 
         public World()
         {
-            Env.NewStore();
+            Store = Env.NewStore();
             Local = Env.NewDir("ws");
-            Server = new TfsSourceControlServer(Log) { Name = "DefaultCollection", Uri = new Uri(Env.CollectionUri) };
+            Server = Ui.NewServer(Log);
             Assert.True(Server.Connect(), Server.LastError);
             Assert.True(Workspace.CreateWorkspace("TestWs", "$/Demo", Local));
             Assert.True(Workspace.OpenDefaultWorkspace());
@@ -197,6 +209,18 @@ namespace TeamEXPRO.Tests
         {
             return Modal.Find<ListView>(Log, "listView1").Items.Cast<ListViewItem>()
                 .Select(row => row.SubItems[1].Text + ": " + row.SubItems[2].Text).ToList();
+        }
+
+        /// <summary>Gets the whole mapped folder, as Get Latest on it does.</summary>
+        public void GetAll()
+        {
+            new TfsSourceControlItemSet(Server, Workspace, "$/Demo", SourceControlItemSet.RecurseMode.OneLevel, Log)[0].GetLatest(true, null, true);
+        }
+
+        /// <summary>A file's content as the store holds it at a changeset.</summary>
+        public string Content(int changeSet, string serverPath)
+        {
+            return File.ReadAllText(Path.Combine(Store, "localhost_8080", "DefaultCollection", "content", changeSet.ToString(), serverPath.Substring(2)));
         }
 
         public NodeContextMenuStrip Menu(params SourceControlItem[] items)
