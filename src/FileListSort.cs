@@ -84,13 +84,13 @@ namespace TeamEXPRO
                     val2 = item2.SubItems[ColumnIndex].Text;
                 }
 
-                // Column 0 keeps folders ahead of files in both directions, since x and y were
-                // already swapped for descending; two folders or two files fall through to a name
-                // comparison.
+                // Column 0 keeps folders ahead of files in both directions, so the kinds are read
+                // from x and y, not from the items swapped for descending; two folders or two
+                // files fall through to a name comparison.
                 if (this.ColumnIndex == 0)  //file/folder
                 {
-                    var mItem1 = (SourceControlItem) item1.Tag;
-                    var mItem2 = (SourceControlItem)item2.Tag;
+                    var mItem1 = (SourceControlItem)((ListViewItem)x).Tag;
+                    var mItem2 = (SourceControlItem)((ListViewItem)y).Tag;
                     if (mItem1 == null || mItem2 == null)
                     {
                         return 0;

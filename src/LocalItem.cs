@@ -126,7 +126,9 @@ namespace TeamEXPRO
         {
             try
             {
-                Process.Start(new ProcessStartInfo(FullLocalPath) { UseShellExecute = true });
+                var startInfo = new ProcessStartInfo(FullLocalPath) { UseShellExecute = true };
+                NativeMethods.UseDesktopOpener(startInfo);
+                Process.Start(startInfo);
             }
             catch (Exception ex)
             {

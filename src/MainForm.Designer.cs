@@ -297,6 +297,7 @@ namespace TeamEXPRO
             // 
             // fileContextMenu
             // 
+            this.fileContextMenu.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.fileContextMenu.ItemNodeList = null;
             this.fileContextMenu.Name = "FileContextMenu";
             this.fileContextMenu.Workspace = null;

@@ -47,6 +47,7 @@ namespace TeamEXPRO
                 var process = new Process();
                 process.StartInfo.UseShellExecute = true;
                 process.StartInfo.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "TeamEXPRO.html");
+                NativeMethods.UseDesktopOpener(process.StartInfo);
                 process.Start();
             }
             catch (Exception ex)

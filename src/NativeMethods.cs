@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -62,6 +63,20 @@ namespace TeamEXPRO
 		public static IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
 		{
 			return HasWindowsLibraries ? NativeSendMessage(hWnd, msg, (IntPtr)wParam, (IntPtr)lParam) : IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Prepares a shell start of a document. Mono on Linux runs only executables through the
+		/// shell, so there the desktop's opener, xdg-open, is started with the document instead.
+		/// </summary>
+		public static void UseDesktopOpener(ProcessStartInfo startInfo)
+		{
+			if (!HasWindowsLibraries)
+			{
+				startInfo.Arguments = "\"" + startInfo.FileName + "\"";
+				startInfo.FileName = "xdg-open";
+				startInfo.UseShellExecute = false;
+			}
 		}
 
 		/// <summary>

@@ -368,6 +368,7 @@ namespace TeamEXPRO
         Process process = new Process();
         process.StartInfo.UseShellExecute = true;
         process.StartInfo.FileName = FullLocalPath;
+        NativeMethods.UseDesktopOpener(process.StartInfo);
         process.Start();
       }
       catch (Exception ex)

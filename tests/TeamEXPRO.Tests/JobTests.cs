@@ -293,13 +293,13 @@ namespace TeamEXPRO.Tests
             var w = new World();
             w.GetAll();
             var item = w.Item(Readme);
-            item.ViewInRegisteredProgram();
-            Assert.Equal(w.LocalPath(Readme), Ui.Opened());
             string shown = null;
             Modal.Next(f => { shown = Modal.Text(f); f.Close(); });
             item.ShowProperties();
             Assert.Contains("readme.txt", shown);
             Assert.Contains(FileSize.ToString(new FileInfo(w.LocalPath(Readme)).Length), shown);
+            item.ViewInRegisteredProgram();
+            Assert.Equal(w.LocalPath(Readme), Ui.Opened());
         }
 
         [Fact]

@@ -96,9 +96,12 @@ namespace TeamEXPRO.Tests
             return list.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
         }
 
-        public static void Click(ToolStrip menu, string item)
+        public static void Click(ToolStrip menu, string name)
         {
-            menu.Items.Find(item, true).Single().PerformClick();
+            Func<ToolStripItemCollection, ToolStripItem> find = null;
+            find = items => items.Cast<ToolStripItem>().Select(i => i.Name == name ? i
+                : i is ToolStripDropDownItem ? find(((ToolStripDropDownItem)i).DropDownItems) : null).FirstOrDefault(i => i != null);
+            find(menu.Items).PerformClick();
         }
 
         /// <summary>An executable shell script.</summary>
