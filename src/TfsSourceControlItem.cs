@@ -396,8 +396,7 @@ namespace TeamEXPRO
 
     public override void DeleteServerAndLocalCopies()
     {
-      DeleteServerCopy();
-      DeleteLocalCopy();
+
     }
 
     public override bool CheckIn(string comment, string codeReviewerComment, string performanceReviewerComment,
