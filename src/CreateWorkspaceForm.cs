@@ -140,7 +140,7 @@ namespace TeamEXPRO
             this.ServerName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ServerName.Location = new System.Drawing.Point(128, 12);
             this.ServerName.Name = "ServerName";
-            this.ServerName.Size = new System.Drawing.Size(294, 21);
+            this.ServerName.Size = new System.Drawing.Size(276, 21);
             this.ServerName.TabIndex = 1;
             // 
             // kryptonLabel2

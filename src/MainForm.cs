@@ -102,6 +102,8 @@ namespace TeamEXPRO
             Servers.Remove(server);
             Servers.Serialize(SourceControlServers.GetServersFileName());
             _serversInTree.Remove(server);
+            _currentItem = null;
+            fileList.Items.Clear();
         }
 
         private void FolderControlNodeClick(object sender, NodeClickEventArgs e)
