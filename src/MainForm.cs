@@ -31,7 +31,6 @@ namespace TeamEXPRO
             Servers = new SourceControlServers(logControl);
             _fileListSort.ColumnTypes.Add(0, typeof(string));
             _fileListSort.ColumnTypes.Add(1, typeof(string));
-            _fileListSort.ColumnTypes.Add(2, typeof(long));
             _fileListSort.ColumnTypes.Add(3, typeof(DateTime));
             _fileListSort.ColumnTypes.Add(4, typeof(DateTime));
             fileList.ListViewItemSorter = _fileListSort;
