@@ -39,8 +39,9 @@ namespace TeamEXPRO
         /// <summary>
         /// A connected copy of the chosen server creates the workspace, so the server in the tree
         /// keeps its state: Connect Workspace stays offered for it, and a workspace it has open is
-        /// not replaced. The dialog stays open when the workspace cannot be created. The local
-        /// folder is made once the workspace exists, since connecting watches it.
+        /// not replaced. The dialog stays open when the workspace cannot be created, and a workspace
+        /// made before its mapping failed is deleted again. The local folder is made once the
+        /// workspace exists, since connecting watches it.
         /// </summary>
         private void ButtonOkClick(object sender, EventArgs e)
         {
@@ -52,12 +53,17 @@ namespace TeamEXPRO
                     Name = saved.Name, Uri = saved.Uri, Port = saved.Port, UseWindowsCredentials = saved.UseWindowsCredentials,
                     LoginUserName = saved.LoginUserName, LoginPassword = saved.LoginPassword, LoginDomain = saved.LoginDomain
                 };
-                if (server.Connect() &&
-                    server.GetWorkspace().CreateWorkspace(WorkspaceName.Text, ServerFolder.Text, LocalFolder.Text))
+                if (server.Connect())
                 {
-                    Directory.CreateDirectory(LocalFolder.Text);
-                    DialogResult = DialogResult.OK;
-                    return;
+                    var existed = server.VCS.GetWorkspace(WorkspaceName.Text, server.VCS.AuthorizedUser) != null;
+                    if (server.GetWorkspace().CreateWorkspace(WorkspaceName.Text, ServerFolder.Text, LocalFolder.Text))
+                    {
+                        Directory.CreateDirectory(LocalFolder.Text);
+                        DialogResult = DialogResult.OK;
+                        return;
+                    }
+                    if (!existed)
+                        server.GetWorkspace().DeleteWorkspace(WorkspaceName.Text, server.VCS.AuthorizedUser);
                 }
             }
             MessageBox.Show("The workspace could not be created.", "Create Workspace", MessageBoxButtons.OK, MessageBoxIcon.Warning);

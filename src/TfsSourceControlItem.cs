@@ -208,12 +208,12 @@ namespace TeamEXPRO
       var server = (TfsSourceControlServer)Server;
 
       VersionControlArtifactProvider provider = server.VCS.ArtifactProvider;
-      Item item = provider.GetLatestItemVersion(Item.ArtifactUriLatestItemVersion);
+      Item item = Item == null ? null : provider.GetLatestItemVersion(Item.ArtifactUriLatestItemVersion);
 
       VersionSpec stopVersionSpec = new ChangesetVersionSpec(1);
 
       // Start at the most recent changeset
-      VersionSpec startVersionSpec = new ChangesetVersionSpec(item.ChangesetId);
+      VersionSpec startVersionSpec = item == null ? VersionSpec.Latest : new ChangesetVersionSpec(item.ChangesetId);
 
       // Ok this is a big one!
       // Servername: The server of the original item
@@ -426,7 +426,7 @@ namespace TeamEXPRO
     {
       var server = (TfsSourceControlServer)Server;
 
-      ItemSet itemSet = Item.VersionControlServer.GetItems(Item.ServerItem, recursive ? RecursionType.Full : RecursionType.OneLevel);
+      ItemSet itemSet = server.VCS.GetItems(FullServerPath, recursive ? RecursionType.Full : RecursionType.OneLevel);
 
       foreach (Item item in itemSet.Items)
       {
@@ -477,7 +477,7 @@ namespace TeamEXPRO
     {
       var server = (TfsSourceControlServer)Server;
 
-      if (this.ItemType == SourceControlItemType.Folder)
+      if (this.ItemType == SourceControlItemType.Folder && this.Item != null)
       {
         ItemSet itemSet = this.Item.VersionControlServer.GetItems(this.Item.ServerItem, recursive ? RecursionType.Full : RecursionType.OneLevel);
 

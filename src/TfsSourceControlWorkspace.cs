@@ -275,7 +275,8 @@ namespace TeamEXPRO
 					{
 						System.IO.File.SetAttributes(item.FullLocalPath, System.IO.FileAttributes.Normal);
 						System.IO.File.SetLastWriteTime(item.FullLocalPath, pendingChanges[0].CreationDate);
-						System.IO.File.SetAttributes(item.FullLocalPath, System.IO.FileAttributes.ReadOnly);
+						if (item.ItemType == SourceControlItemType.File)
+							System.IO.File.SetAttributes(item.FullLocalPath, System.IO.FileAttributes.ReadOnly);
 					}
 					catch (Exception)
 					{

@@ -72,18 +72,29 @@ namespace TeamEXPRO.Tests
             Env.NewStore();
             var local = Path.Combine(Env.NewDir("create"), "ws");
             MainForm.Servers = new SourceControlServers(null) { Ui.NewServer(null) };
-            using (var dlg = new CreateWorkspaceForm())
-            {
-                Modal.Press("ButtonOK", f =>
-                {
-                    Modal.Find<TextBox>(f, "WorkspaceName").Text = "Mine";
-                    Modal.Find<TextBox>(f, "ServerFolder").Text = "$/Demo";
-                    Modal.Find<TextBox>(f, "LocalFolder").Text = local;
-                });
-                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
-            }
             var server = Ui.NewServer(null);
             server.Connect();
+            server.GetWorkspace().CreateWorkspace("Other", "$/Demo/Release", Env.NewDir("other"));
+            using (var dlg = new CreateWorkspaceForm())
+            {
+                // A failed try (a name in use, an empty local folder) leaves the store as it was.
+                Modal.Press("ButtonOK", f =>
+                {
+                    Modal.Find<TextBox>(f, "ServerFolder").Text = "$/Demo";
+                    foreach (var name in new[] { "Other", "Spare" })
+                    {
+                        Modal.Find<TextBox>(f, "WorkspaceName").Text = name;
+                        Modal.Find<Button>(f, "ButtonOK").PerformClick();
+                    }
+                    Modal.Find<TextBox>(f, "WorkspaceName").Text = "Mine";
+                    Modal.Find<TextBox>(f, "LocalFolder").Text = local;
+                });
+                Modal.Reply(DialogResult.OK);
+                Modal.Reply(DialogResult.OK);
+                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+            }
+            Assert.Null(server.VCS.GetWorkspace("Spare", server.VCS.AuthorizedUser));
+            Assert.Equal("$/Demo/Release", server.VCS.GetWorkspace("Other", server.VCS.AuthorizedUser).Folders.Single().ServerItem);
             Assert.True(server.GetWorkspace().OpenWorkspace("Mine", "$/Demo", server.VCS.AuthorizedUser));
             Assert.True(Directory.Exists(local));
             Assert.Equal("$/Demo/Main", server.GetWorkspace().GetServerItemForPath(Path.Combine(local, "Main")));
@@ -249,6 +260,8 @@ namespace TeamEXPRO.Tests
             Modal.Press("ButtonOK", f => Modal.Find<Control>(f, "CommentBox").Text = "Add the guide");
             w.Menu(w.Pending().ToArray()).CommandCheckIn();
             Assert.Equal(5, w.Item("$/Demo/Main/docs/guide.txt").ChangeSetId);
+            Assert.False(new DirectoryInfo(folder).Attributes.HasFlag(FileAttributes.ReadOnly));
+            Assert.True(new FileInfo(Path.Combine(folder, "guide.txt")).IsReadOnly);
         }
 
         [Fact]

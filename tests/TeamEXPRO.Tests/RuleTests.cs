@@ -231,6 +231,26 @@ namespace TeamEXPRO.Tests
         }
 
         [Fact]
+        public void PendingChangesEntries_HaveTheirFilesHistoryAndGetLatestOfPendingAddFolderDoesNothing()
+        {
+            var w = new World();
+            w.GetAll();
+            var readme = w.Item("$/Demo/Main/readme.txt");
+            w.Workspace.CheckOut(readme, false);
+            var docs = Directory.CreateDirectory(Path.Combine(w.Local, "Main", "docs")).FullName;
+            w.Workspace.ImportItem(new LocalItem(null) { FullLocalPath = docs }, "", true);
+            var pending = w.Pending();
+            var edited = pending.Single(i => i.FullServerPath == readme.FullServerPath);
+            Assert.Equal(readme.GetHistory().Select(c => c.ChangeSetId), edited.GetHistory().Select(c => c.ChangeSetId));
+            edited.GetVersion(1, false, edited.FullLocalPath);
+            Assert.Equal(w.Content(1, readme.FullServerPath), File.ReadAllText(edited.FullLocalPath));
+            var added = pending.Single(i => i.FullServerPath == "$/Demo/Main/docs");
+            Assert.Empty(added.GetHistory());
+            added.GetLatest(true, null, false);
+            Assert.Equal(2, w.Pending().Count);
+        }
+
+        [Fact]
         public void Connect_FailsForCollectionNotInStore()
         {
             Env.NewStore();
