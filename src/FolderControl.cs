@@ -50,6 +50,8 @@ namespace TeamEXPRO
             nodeContextMenuStrip1.UnloadingWorkspace += NodeContextMenuStrip1UnloadingWorkspace;
             nodeContextMenuStrip1.CreatingFolder += NodeContextMenuStrip1CreatingFolder;
             nodeContextMenuStrip1.LoadWorkspace += NodeContextMenuStrip1LoadWorkspace;
+            nodeContextMenuStrip1.RefreshItem += (item, action) => NodeContextMenuStrip1RefreshContents();
+            nodeContextMenuStrip1.RefreshContents += NodeContextMenuStrip1RefreshContents;
         }
 
         protected override void Dispose(bool disposing)
@@ -192,6 +194,15 @@ namespace TeamEXPRO
 
 
             _fileSystemWatcher.ElementAt(0).Value.EnableRaisingEvents = true;
+        }
+
+        /// <summary>
+        /// Hands the menu's refresh on as a click on the selected node, so the view reloads it.
+        /// </summary>
+        private void NodeContextMenuStrip1RefreshContents()
+        {
+            if (treeView1.SelectedNode != null && NodeClick != null)
+                NodeClick(this, new NodeClickEventArgs((SourceControlItem)treeView1.SelectedNode.Tag));
         }
 
         #endregion

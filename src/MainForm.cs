@@ -130,8 +130,10 @@ namespace TeamEXPRO
                 }
                 else if (item is LocalItem)
                 {
-                    foreach (var file in Directory.GetFiles(item.FullLocalPath))
-                        AddFileListItem(new LocalItem(logControl) { FullLocalPath = file, LocalFileNameOnly = Path.GetFileName(file), ItemType = SourceControlItemType.File, ParentItem = item, Server = item.Server, Workspace = item.Workspace });
+                    // A folder deleted from disk lists nothing until the watcher drops its node.
+                    if (Directory.Exists(item.FullLocalPath))
+                        foreach (var file in Directory.GetFiles(item.FullLocalPath))
+                            AddFileListItem(new LocalItem(logControl) { FullLocalPath = file, LocalFileNameOnly = Path.GetFileName(file), ItemType = SourceControlItemType.File, ParentItem = item, Server = item.Server, Workspace = item.Workspace });
                 }
                 else if (item.IsFolder && item.Server != null && item.Server.IsConnected && !string.IsNullOrEmpty(item.FullServerPath))
                 {

@@ -167,8 +167,7 @@ namespace TeamEXPRO
             if (ItemNodeList != null && ItemNodeList.Count > 0)
             {
                 SourceControlWorkspace workspace = ItemNodeList[0].Workspace;
-                // Always true here, so the dialog is never told that every item can be imported.
-                bool nonImportableExist = true;
+                bool nonImportableExist = ItemNodeList.Any(itemNode => !(itemNode is LocalItem) || itemNode.PendingChange != null);
                 var dlg = new ImportForm(workspace, nonImportableExist);
 
                 if (dlg.ShowDialog() == DialogResult.OK)

@@ -205,9 +205,9 @@ namespace TeamEXPRO.Tests
         }
 
         /// <summary>The log's rows, newest first, as "action: text".</summary>
-        public List<string> LogRows()
+        public List<string> LogRows(LogControl log = null)
         {
-            return Modal.Find<ListView>(Log, "listView1").Items.Cast<ListViewItem>()
+            return Modal.Find<ListView>(log ?? Log, "listView1").Items.Cast<ListViewItem>()
                 .Select(row => row.SubItems[1].Text + ": " + row.SubItems[2].Text).ToList();
         }
 

@@ -119,14 +119,9 @@ namespace TeamEXPRO.Tests
         {
             var w = new World();
             w.GetAll();
-            Ui.SaveServers(Ui.NewServer(w.Log));
-            Settings.Default.WelcomeDialogAtStartup = false;
-            using (var main = new MainForm())
+            using (var main = Ui.Started(w))
             {
-                main.Show();
-                Ui.Settle();
                 var folders = Modal.Find<FolderControl>(main, "FolderControl");
-                folders.Connect();
                 var tree = Modal.Find<TreeView>(folders, "treeView1");
                 tree.SelectedNode = Ui.Node(folders, @"DefaultCollection\Workspace\Main");
                 var list = Modal.Find<ListView>(main, "FileList");
@@ -156,11 +151,18 @@ namespace TeamEXPRO.Tests
         public void GetLatest_WritesFolderRecursivelyAndLogs()
         {
             var w = new World();
-            Modal.Press("ButtonOK", f => Modal.Find<CheckBox>(f, "Recursive").Checked = true);
-            w.Menu(w.Item("$/Demo/Main")).CommandGetLatest();
-            Assert.Equal(w.Content(2, Hello), File.ReadAllText(w.LocalPath(Hello)));
-            Assert.Equal(w.Content(4, Readme), File.ReadAllText(w.LocalPath(Readme)));
-            Assert.Contains("Get: " + w.LocalPath(Hello), w.LogRows());
+            using (var main = Ui.Started(w))
+            {
+                var menu = Ui.TreeMenu(Modal.Find<FolderControl>(main, "FolderControl"), @"DefaultCollection\Workspace\Main");
+                Modal.Press("ButtonOK", f => Modal.Find<CheckBox>(f, "Recursive").Checked = true);
+                Ui.Click(menu, "GetLatest");
+                Assert.Equal(w.Content(2, Hello), File.ReadAllText(w.LocalPath(Hello)));
+                Assert.Equal(w.Content(4, Readme), File.ReadAllText(w.LocalPath(Readme)));
+                var readme = Modal.Find<ListView>(main, "FileList").Items.Cast<ListViewItem>().Single(i => i.Text == "readme.txt");
+                Assert.Equal(File.GetLastWriteTime(w.LocalPath(Readme)).ToString(), readme.SubItems[3].Text);
+                Assert.Contains("Get: " + w.LocalPath(Hello), w.LogRows(Modal.Find<LogControl>(main, "LogControl")));
+                main.Close();
+            }
         }
 
         [Fact]
@@ -253,8 +255,16 @@ namespace TeamEXPRO.Tests
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "guide.txt"), "guide");
             var local = new LocalItem(w.Log) { FullLocalPath = folder, ItemType = SourceControlItemType.Folder, LocalFileNameOnly = "docs", Server = w.Server, Workspace = w.Workspace };
-            Modal.Press("ButtonOK", f => Modal.Find<CheckBox>(f, "Recursive").Checked = true);
+            var notes = new List<bool>();
+            Modal.Press("ButtonCancel", f => notes.Add(Modal.Find<Control>(f, "NonImportableNote").Visible));
+            w.Menu(local, w.Item(Readme)).CommandImportItems();
+            Modal.Press("ButtonOK", f =>
+            {
+                notes.Add(Modal.Find<Control>(f, "NonImportableNote").Visible);
+                Modal.Find<CheckBox>(f, "Recursive").Checked = true;
+            });
             w.Menu(local).CommandImportItems();
+            Assert.Equal(new[] { true, false }, notes);
             Assert.Equal(new[] { "$/Demo/Main/docs", "$/Demo/Main/docs/guide.txt" }, w.Pending().Select(i => i.FullServerPath));
             Assert.NotNull(local.PendingChange);
             Modal.Press("ButtonOK", f => Modal.Find<Control>(f, "CommentBox").Text = "Add the guide");

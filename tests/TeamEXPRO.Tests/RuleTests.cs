@@ -251,6 +251,25 @@ namespace TeamEXPRO.Tests
         }
 
         [Fact]
+        public void DeletingLocalOnlyFolderFromTree_EmptiesFileList()
+        {
+            var w = new World();
+            var extra = Directory.CreateDirectory(Path.Combine(w.Local, "Main", "extra")).FullName;
+            File.WriteAllText(Path.Combine(extra, "note.txt"), "note");
+            using (var main = Ui.Started(w))
+            {
+                var menu = Ui.TreeMenu(Modal.Find<FolderControl>(main, "FolderControl"), @"DefaultCollection\Workspace\Main\extra");
+                var list = Modal.Find<ListView>(main, "FileList");
+                Assert.Equal(new[] { "note.txt" }, Ui.Column(list, 0));
+                Modal.Press("ButtonOK", f => Modal.Find<CheckBox>(f, "DeleteLocal").Checked = true);
+                menu.CommandDeleteItems();
+                Assert.False(Directory.Exists(extra));
+                Assert.Empty(list.Items);
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void Connect_FailsForCollectionNotInStore()
         {
             Env.NewStore();

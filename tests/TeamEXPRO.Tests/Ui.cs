@@ -56,6 +56,28 @@ namespace TeamEXPRO.Tests
             return folders;
         }
 
+        /// <summary>The main window with the world's server saved, connected as Connect Workspace does.</summary>
+        public static MainForm Started(World w)
+        {
+            SaveServers(NewServer(w.Log));
+            Properties.Settings.Default.WelcomeDialogAtStartup = false;
+            var main = new MainForm();
+            main.Show();
+            Settle();
+            Modal.Find<FolderControl>(main, "FolderControl").Connect();
+            return main;
+        }
+
+        /// <summary>Right-clicks a tree node: selects it and hands its item to the tree's menu.</summary>
+        public static NodeContextMenuStrip TreeMenu(FolderControl folders, string path)
+        {
+            var node = Node(folders, path);
+            Modal.Find<TreeView>(folders, "treeView1").SelectedNode = node;
+            var menu = Field<NodeContextMenuStrip>(folders, "nodeContextMenuStrip1");
+            menu.ItemNodeList = new List<SourceControlItem> { (SourceControlItem)node.Tag };
+            return menu;
+        }
+
         public static List<string> TreePaths(FolderControl folders)
         {
             var paths = new List<string>();
