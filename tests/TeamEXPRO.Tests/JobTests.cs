@@ -281,8 +281,7 @@ namespace TeamEXPRO.Tests
             w.GetAll();
             var folders = Ui.Connected(w);
             var tree = Modal.Find<TreeView>(folders, "treeView1");
-            tree.SelectedNode = Ui.Node(folders, @"DefaultCollection\Workspace\Main");
-            Ui.Click(Ui.Field<NodeContextMenuStrip>(folders, "nodeContextMenuStrip1"), "CreateNewFolder");
+            Ui.Click(Ui.TreeMenu(folders, @"DefaultCollection\Workspace\Main"), "CreateNewFolder");
             var created = Path.Combine(w.Local, "Main", "New Folder 1");
             Assert.True(Directory.Exists(created));
             Assert.Contains("Create Folder: " + created, w.LogRows());
