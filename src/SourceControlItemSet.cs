@@ -71,9 +71,10 @@ namespace TeamEXPRO
 
                     string serverItem = item.ServerItem;
                     // Server paths use '/'. For "$/Proj/a.cs", ParentName is "$/Proj" and the name
-                    // is "a.cs". A path with no '/' gives -1, and Substring(0, -1) throws.
+                    // is "a.cs"; for "$/Proj" it is the root folder "$/". A path with no '/' gives -1,
+                    // and Substring(0, -1) throws.
                     int lastSlashPos = serverItem.LastIndexOf("/");
-                    itemNode.ParentName = serverItem.Substring(0, lastSlashPos);
+                    itemNode.ParentName = serverItem.Substring(0, lastSlashPos == 1 && serverItem.Length > 2 ? 2 : lastSlashPos);
                     itemNode.FullServerPath = serverItem;
                     itemNode.LocalFileNameOnly = serverItem.Substring(lastSlashPos + 1);
                     itemNode.Workspace = workspace;

@@ -160,8 +160,8 @@ namespace TeamEXPRO.Tests
     }
 
     /// <summary>
-    /// A copy of the sample store with a connected server and a workspace mapping $/Demo to a new
-    /// local folder, opened the way Connect Workspace opens it.
+    /// A copy of the sample store with a connected server and a workspace mapping $/Demo (or the
+    /// given server folder) to a new local folder, opened the way Connect Workspace opens it.
     /// </summary>
     public class World
     {
@@ -170,13 +170,13 @@ namespace TeamEXPRO.Tests
         public readonly string Local;
         public readonly string Store;
 
-        public World()
+        public World(string serverFolder = "$/Demo")
         {
             Store = Env.NewStore();
             Local = Env.NewDir("ws");
             Server = Ui.NewServer(Log);
             Assert.True(Server.Connect(), Server.LastError);
-            Assert.True(Workspace.CreateWorkspace("TestWs", "$/Demo", Local));
+            Assert.True(Workspace.CreateWorkspace("TestWs", serverFolder, Local));
             Assert.True(Workspace.OpenDefaultWorkspace());
         }
 

@@ -115,6 +115,17 @@ namespace TeamEXPRO.Tests
         }
 
         [Fact]
+        public void ConnectWorkspace_MappedAtServerRoot_ShowsOneServerNode()
+        {
+            var folders = Ui.Connected(new World("$/"));
+            var tree = Modal.Find<TreeView>(folders, "treeView1");
+            Assert.Equal(new[] { "DefaultCollection" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            var demo = Ui.Node(folders, @"DefaultCollection\Workspace\Demo");
+            Assert.Equal(new[] { "Main", "Release" }, demo.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            folders.FindForm().Close();
+        }
+
+        [Fact]
         public void Browse_ListsFolderFilesSortsAndOpensSubfolder()
         {
             var w = new World();
