@@ -520,7 +520,7 @@ namespace TeamEXPRO
         /// <summary>
         /// Tree changes go through Invoke because this is reached from watcher threads. The new
         /// folder's server path is the parent's path plus "/" plus the name. For example, "$/a"
-        /// with "b" gives key "$/a/b".
+        /// with "b" gives key "$/a/b", and the root "$/" with "b" gives "$/b".
         /// </summary>
         private void AddLocalDirectory(SourceControlItem parentNode,String directoryName,Boolean recursive)
         {
@@ -529,7 +529,7 @@ namespace TeamEXPRO
             TreeNode childNode = null;
             // The key check prevents duplicates when the watcher reports both a folder and its
             // subfolders.
-            if (!_nodeList.ContainsKey((parentNode.FullServerPath + "/" + directoryName).ToLower()))
+            if (!_nodeList.ContainsKey((parentNode.FullServerPath.TrimEnd('/') + "/" + directoryName).ToLower()))
             {
                 var parent = parentNode.SourceControlNode ?? parentNode.Node;
                 childNode = new TreeNode(directoryName);
@@ -541,7 +541,7 @@ namespace TeamEXPRO
                 childNode.Tag = item;
               
                 item.FullLocalPath = Path.Combine(parentNode.FullLocalPath, directoryName);
-                item.FullServerPath = parentNode.FullServerPath + "/" + directoryName;
+                item.FullServerPath = parentNode.FullServerPath.TrimEnd('/') + "/" + directoryName;
                 item.ItemType = SourceControlItemType.Folder;
                 item.LocalFileNameOnly = directoryName;
                 item.Server = parentNode.Server;

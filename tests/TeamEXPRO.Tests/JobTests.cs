@@ -117,11 +117,22 @@ namespace TeamEXPRO.Tests
         [Fact]
         public void ConnectWorkspace_MappedAtServerRoot_ShowsOneServerNode()
         {
-            var folders = Ui.Connected(new World("$/"));
+            var w = new World("$/");
+            var folders = Ui.Connected(w);
             var tree = Modal.Find<TreeView>(folders, "treeView1");
             Assert.Equal(new[] { "DefaultCollection" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
             var demo = Ui.Node(folders, @"DefaultCollection\Workspace\Demo");
             Assert.Equal(new[] { "Main", "Release" }, demo.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Directory.CreateDirectory(Path.Combine(w.Local, "Demo"));
+            Directory.CreateDirectory(Path.Combine(w.Local, "Tools"));
+            var workspace = Ui.Node(folders, @"DefaultCollection\Workspace").Nodes.Cast<TreeNode>();
+            for (var i = 0; i < 50 && !workspace.Any(n => n.Text == "Tools"); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                Application.DoEvents();
+            }
+            Assert.Equal(new[] { "Demo", "Tools" }, workspace.Select(n => n.Text));
+            Assert.Equal("$/Tools", ((LocalItem)workspace.Last().Tag).FullServerPath);
             folders.FindForm().Close();
         }
 
