@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace TeamEXPRO
 {
@@ -43,7 +45,7 @@ namespace TeamEXPRO
 			bw.Write(Port);
 			bw.Write(UseWindowsCredentials);
 			bw.Write(string.IsNullOrEmpty(LoginUserName) ? string.Empty : LoginUserName);
-			bw.Write(string.IsNullOrEmpty(LoginPassword) ? string.Empty : LoginPassword);
+			bw.Write(string.IsNullOrEmpty(LoginPassword) ? string.Empty : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(LoginPassword), null, DataProtectionScope.CurrentUser)));
 			bw.Write(string.IsNullOrEmpty(LoginDomain) ? string.Empty : LoginDomain);
 		}
 
@@ -54,8 +56,24 @@ namespace TeamEXPRO
 			Port = br.ReadDecimal();
 			UseWindowsCredentials = br.ReadBoolean();
 			LoginUserName = br.ReadString();
-			LoginPassword = br.ReadString();
+			LoginPassword = Unprotect(br.ReadString());
 			LoginDomain = br.ReadString();
+		}
+
+		/// <summary>
+		/// The password as Serialize stores it, protected for the current user; a file written
+		/// before holds it as plain text, which is taken as it is.
+		/// </summary>
+		private static string Unprotect(string stored)
+		{
+			try
+			{
+				return string.IsNullOrEmpty(stored) ? stored : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(stored), null, DataProtectionScope.CurrentUser));
+			}
+			catch (Exception ex) when (ex is FormatException || ex is CryptographicException)
+			{
+				return stored;
+			}
 		}
 	}
 }

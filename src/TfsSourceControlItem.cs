@@ -126,17 +126,18 @@ namespace TeamEXPRO
         // deleted once the tool is done with it.
         p.WaitForExit();
       }
-      catch (Exception)
+      catch (Exception ex)
       {
-
+        MessageBox.Show(ex.Message);
       }
 
-      // Any failure to start the tool or delete the file is ignored, and the temporary file may
-      // then be left behind.
+      // The download leaves the temporary file read-only, so that is cleared before the delete;
+      // any failure to delete it is ignored, and the file is then left behind.
       if (File.Exists(tempPath))
       {
         try
         {
+          File.SetAttributes(tempPath, FileAttributes.Normal);
           File.Delete(tempPath);
         }
         catch (Exception)
@@ -187,7 +188,7 @@ namespace TeamEXPRO
       // VersionSpec versionItem: Version Specification
       // RecursionType recursion: We are only looking at a single item, so recursion is none
       // int maxCount: Number of entries we want to look at
-      IEnumerable history = server.VCS.QueryHistory(FullServerPath, startVersionSpec, 0, RecursionType.None, null, stopVersionSpec, VersionSpec.Latest, int.MaxValue, true, false);
+      IEnumerable history = server.VCS.QueryHistory(FullServerPath, startVersionSpec, 0, RecursionType.None, null, startVersionSpec, stopVersionSpec, int.MaxValue, true, false);
 
       if (history == null)
       {
@@ -460,9 +461,9 @@ namespace TeamEXPRO
                 File.SetAttributes(destFolder, FileAttributes.ReadOnly);
               }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                  
+              MessageBox.Show(ex.Message);
             }
           }
         }

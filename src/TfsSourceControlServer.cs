@@ -43,11 +43,11 @@ namespace TeamEXPRO
 				return tfsChangeset;
 			
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-			
+				_lastError = ex.Message;
+				throw;
 			}
-			return null;
 		}
 
 		public string LastError
@@ -137,10 +137,10 @@ namespace TeamEXPRO
 					return true;
 				}
 
+				if (--times == 0) break;
+
 				var provider = new Microsoft.TeamFoundation.Client.UICredentialsProvider();
 				credential = provider.GetCredentials(Uri, credential);
-
-				times--;
 			} while (times > 0);
 
 			return false;

@@ -75,7 +75,8 @@ namespace TeamEXPRO
 		public override List<SourceControlWorkItem> GetWorkingItems()
 		{
 			var store = new WorkItemStore(_workspace.VersionControlServer.TeamProjectCollection);
-			var project = store.Projects[0];
+			var teamProject = _workspace.Folders[0].ServerItem.Split('/')[1];
+			var project = store.Projects.Cast<Project>().FirstOrDefault(p => string.Equals(p.Name, teamProject, StringComparison.OrdinalIgnoreCase)) ?? store.Projects[0];
 
 			var queryString = "SELECT [System.Id], [System.Title], [System.Description] FROM WorkItems WHERE [System.TeamProject] = @project ";
 			var queryContext = new Dictionary<string, string> { { "project", project.Name } };
@@ -99,6 +100,7 @@ namespace TeamEXPRO
 			if (tfsServer.VCS != null)
 			{
 				var workspaces = tfsServer.VCS.QueryWorkspaces(null, tfsServer.VCS.AuthorizedUser, System.Net.Dns.GetHostName());
+				if (workspaces.Length == 0) return false;
 				_workspace = workspaces[0];
 				RootServerPath = _workspace.Folders[0].LocalItem;
 				return true;
@@ -233,7 +235,7 @@ namespace TeamEXPRO
 		public override bool CheckOut(SourceControlItem item, bool recursive)
 		{
 			var itemsPended = _workspace.PendEdit(item.FullServerPath, recursive ? RecursionType.Full : RecursionType.OneLevel);
-			return itemsPended == 1;
+			return itemsPended > 0;
 		}
 
 		public override bool CheckIn(SourceControlItem item, string comment, string codeReviewerComment,
@@ -269,12 +271,12 @@ namespace TeamEXPRO
 			var itemsCheckedIn = _workspace.CheckIn(pendingChanges, comment, checkinNotes, workItemChanges, policyOverrideInfo);
 			if (itemsCheckedIn != 0)
 			{
-				foreach (var item in items)
+				foreach (var item in items.Where(item => item.PendingChange != null))
 				{
 					try
 					{
 						System.IO.File.SetAttributes(item.FullLocalPath, System.IO.FileAttributes.Normal);
-						System.IO.File.SetLastWriteTime(item.FullLocalPath, pendingChanges[0].CreationDate);
+						System.IO.File.SetLastWriteTime(item.FullLocalPath, ((TfsSourceControlPendingChange)item.PendingChange).PendingChange.CreationDate);
 						if (item.ItemType == SourceControlItemType.File)
 							System.IO.File.SetAttributes(item.FullLocalPath, System.IO.FileAttributes.ReadOnly);
 					}

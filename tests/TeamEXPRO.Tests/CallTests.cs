@@ -55,6 +55,7 @@ namespace TeamEXPRO.Tests
             Assert.Contains("$/Demo/Main/readme.txt", server.RootItemSet.Select(i => i.FullServerPath));
             Assert.True(workspace.DeleteWorkspace("TestWs", user));
             Assert.False(workspace.OpenWorkspace("TestWs", "$/Demo/Main", user));
+            Assert.False(workspace.OpenDefaultWorkspace());
         }
 
         [Fact]

@@ -198,6 +198,7 @@ namespace TeamEXPRO.Tests
             Assert.True(w.Pending().All(i => i.PendingChange.IsEdit));
             Assert.False(new FileInfo(w.LocalPath(Hello)).IsReadOnly);
             Assert.Contains("Check Out: " + w.LocalPath("$/Demo/Main"), w.LogRows());
+            Assert.True(w.Workspace.CheckOut(w.Item("$/Demo/Release"), true));
         }
 
         [Fact]
@@ -208,6 +209,9 @@ namespace TeamEXPRO.Tests
             w.Workspace.CheckOut(w.Item(Readme), false);
             File.WriteAllText(w.LocalPath(Readme), "changed");
             Settings.Default.PreviousComments = "Reword the readme|Older";
+            // The work items are the workspace's team project's, not the collection's first project's.
+            var collection = Path.Combine(w.Store, "localhost_8080", "DefaultCollection", "collection.xml");
+            File.WriteAllText(collection, File.ReadAllText(collection).Replace("<Project Name=\"Demo\" />", "<Project Name=\"Alpha\" /><Project Name=\"Demo\" />"));
             string[] workItems = null;
             Modal.Press("ButtonOK", f =>
             {

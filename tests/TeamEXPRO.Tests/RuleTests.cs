@@ -104,6 +104,7 @@ namespace TeamEXPRO.Tests
             var servers = new SourceControlServers(null);
             ((List<SourceControlServer>)servers).AddRange(new[] { first, Ui.NewServer(null), other });
             servers.Serialize(file);
+            Assert.DoesNotContain("secret", File.ReadAllText(file));
             servers.Deserialize(null, file);
             Func<SourceControlServer, string> describe = s => string.Join(" ", s.Name, s.Uri, s.Port, s.UseWindowsCredentials, s.LoginUserName, s.LoginPassword, s.LoginDomain);
             Assert.Equal(new[] { describe(first), describe(other) }, servers.Select(describe));
@@ -225,6 +226,8 @@ namespace TeamEXPRO.Tests
             Func<SourceControlItemChange, string> kinds = c => c.ChangeSetId + ":" + (c.WasAdded ? "A" : "") + (c.WasEdited ? "E" : "") + (c.WasDeleted ? "D" : "") + (c.WasRenamed ? "N" : "") + (c.WasRollback ? "R" : "");
             Assert.Equal(new[] { "5:ER", "4:E", "1:A" }, w.Item(readme.FullServerPath).GetHistory().Select(kinds));
             Assert.Equal("6:D", kinds(settings.GetHistoryChange(6)));
+            Assert.Throws<InvalidOperationException>(() => w.Server.GetChangeSet(99));
+            Assert.Contains("99", w.Server.LastError);
             var first = w.Item("$/Demo/Main/src/hello.py").GetHistoryChange(2);
             Assert.Equal(new[] { "bob", "Read the greeting from settings.ini", "alice", "carol", "" },
                 new[] { first.Committer, first.Comment, first.CodeReviewerComment, first.PerformanceReviewerComment, first.SecurityReviewerComment });
