@@ -43,9 +43,16 @@ namespace TeamEXPRO
             }
             set
             {
-                // A null value disables the zoom controls and clears the details text.
+                // A null value releases the shown copy, disables the zoom controls and clears the
+                // details text.
                 if (value == null)
                 {
+                    if (_image != null)
+                    {
+                        _image.Dispose();
+                        _image = null;
+                    }
+                    panel1.Invalidate();
                     ButtonZoomIn.Enabled = false;
                     ButtonZoomOut.Enabled = false;
                     ZoomLevel.Enabled = false;
@@ -151,7 +158,7 @@ namespace TeamEXPRO
             if (_image == null)
             {
                 SizeF size = e.Graphics.MeasureString("No Image Available.", Font);
-                e.Graphics.DrawString("No Image Available.", Font, new SolidBrush(Color.Gray), (panel1.Width - size.Width) / 2f, (panel1.Height - size.Height) / 2f);
+                e.Graphics.DrawString("No Image Available.", Font, Brushes.Gray, (panel1.Width - size.Width) / 2f, (panel1.Height - size.Height) / 2f);
 
                 return;
             }
@@ -170,10 +177,10 @@ namespace TeamEXPRO
             int top = (panel1.Height - height)/2;
 
             // Draw a border around our image
-            e.Graphics.DrawRectangle(new Pen(Color.DarkGray), left - 1, top - 1, width + 2, height + 2);
+            e.Graphics.DrawRectangle(Pens.DarkGray, left - 1, top - 1, width + 2, height + 2);
 
             // Fill with white behind image
-            e.Graphics.FillRectangle(new SolidBrush(Color.White), left, top, width, height);
+            e.Graphics.FillRectangle(Brushes.White, left, top, width, height);
 
             // Draw the image
             e.Graphics.DrawImage(_image, left, top, width, height);
@@ -269,6 +276,10 @@ namespace TeamEXPRO
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && _image != null)
+            {
+                _image.Dispose();
             }
             base.Dispose(disposing);
         }

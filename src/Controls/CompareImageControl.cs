@@ -87,8 +87,8 @@ namespace TeamEXPRO.Controls
                         {
                             for (int i = 0; i < bpp_src; i++)
                             {
-                                int diff = source_stream[x * bpp_src] - comp_stream[x * bpp_src];
-                                int squared = source_stream[x * bpp_src] + (diff * diff);
+                                int diff = source_stream[(x * bpp_src) + i] - comp_stream[(x * bpp_comp) + i];
+                                int squared = source_stream[(x * bpp_src) + i] + (diff * diff);
                                 if (squared > 255)
                                     squared = 255;
                                 else if (squared < 0)
@@ -138,7 +138,9 @@ namespace TeamEXPRO.Controls
             compareBitmap.UnlockBits(comp_data);
             sourceBitmap.UnlockBits(source_data);
 
+            // The view draws from its own copy, so the result is released here.
             pictureBoxEx1.Image = bmp;
+            bmp.Dispose();
         }
     }
 }

@@ -31,6 +31,7 @@ namespace TeamEXPRO.Controls
             {
                 CurrentCompareProgram.Text = Settings.Default.CompareName;
             }
+            dialog.Dispose();
         }
 
         /// <summary>

@@ -138,6 +138,7 @@ namespace TeamEXPRO.Controls
                 // because both only append.
                 WorkspacesList.Items.Add(server.Name);
             }
+            tpp.Dispose();
         }
 
         public void LoadConfig()

@@ -101,6 +101,8 @@ namespace TeamEXPRO.Tests
                 Modal.Find<Button>(box, "ButtonZoomIn").PerformClick();
                 Assert.Equal(125, Modal.Find<TrackBar>(box, "ZoomLevel").Value);
                 Assert.Equal(new Size(80, 60), box.AutoScrollMinSize);
+                box.Image = null;
+                Assert.Null(box.Image);
             }
         }
 

@@ -184,7 +184,7 @@ namespace TeamEXPRO.Tests
         [Theory]
         [InlineData(CompareImageControl.ResultMode.Red, "FFFF0000", "FF0000FF")]
         [InlineData(CompareImageControl.ResultMode.BlackAndWhite, "FFFFFFFF", "FF000000")]
-        [InlineData(CompareImageControl.ResultMode.Squared, "FFFFFFFF", "FF0000FF")]
+        [InlineData(CompareImageControl.ResultMode.Squared, "FF00FFFF", "FF0000FF")]
         public void ScanPicture_MarksDifferencesByResultMode(CompareImageControl.ResultMode mode, string differing, string same)
         {
             var compare = new CompareImageControl();
