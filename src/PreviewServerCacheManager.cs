@@ -2,6 +2,7 @@ namespace TeamEXPRO
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.IO.IsolatedStorage;
     using System.Drawing;
@@ -37,9 +38,10 @@ namespace TeamEXPRO
             
             try
             {
-                var store = IsolatedStorageFile.GetUserStoreForAssembly();
-
-                store.DeleteFile(string.Format("{0}.cache", id));
+                using (var store = IsolatedStorageFile.GetUserStoreForAssembly())
+                {
+                    store.DeleteFile(string.Format("{0}.cache", id));
+                }
             }
             catch(Exception)
             {
@@ -52,8 +54,10 @@ namespace TeamEXPRO
             {
                 // Counts every file in the per-user assembly store, including the index file, not
                 // only cached items.
-                var store = IsolatedStorageFile.GetUserStoreForAssembly();
-                return store.UsedSize;
+                using (var store = IsolatedStorageFile.GetUserStoreForAssembly())
+                {
+                    return store.UsedSize;
+                }
             }
         }
 
@@ -61,8 +65,10 @@ namespace TeamEXPRO
         {
             get
             {
-                var store = IsolatedStorageFile.GetUserStoreForAssembly();
-                return store.Quota;
+                using (var store = IsolatedStorageFile.GetUserStoreForAssembly())
+                {
+                    return store.Quota;
+                }
             }
         }
 
@@ -127,7 +133,11 @@ namespace TeamEXPRO
                 var store = IsolatedStorageFile.GetUserStoreForAssembly();
                 using (var stream = store.OpenFile(filePath, FileMode.Open, FileAccess.Read))
                 {
-                    Image returnImage = Image.FromStream(stream);
+                    // The image reads its stream for as long as it lives, so it gets a copy in
+                    // memory rather than the store file closed below.
+                    var memoryStream = new MemoryStream();
+                    stream.CopyTo(memoryStream);
+                    Image returnImage = Image.FromStream(memoryStream);
 
                     stream.Close();
                     store.Close();
@@ -178,9 +188,9 @@ namespace TeamEXPRO
                     return this.GetImage(item.FullServerPath);
                 }
 
-                // The stale entry leaves both maps, and the fresh copy below gets a new id.
-                _cachedItems.Remove(existingId);
-                _cachedItemsLookupTable.Remove(item.FullServerPath);
+                // The stale entry leaves both maps and its file is deleted; the fresh copy below
+                // gets a new id.
+                Remove(item.FullServerPath);
             }
 
             // download the item from the server
@@ -195,8 +205,8 @@ namespace TeamEXPRO
             // next Add reuses the same file name.
             if (store.FileExists(fullFilePath))
             {
-                // The stored date is the cached file's last write time in the local store.
-                var modifiedDate = store.GetLastWriteTime(fullFilePath);
+                // The stored date is the item's check-in date, which a later Add compares.
+                var modifiedDate = item.CheckInDate;
                 var cacheItem = new CacheItem(_id, item.FullServerPath, modifiedDate);
 
                 _cachedItems.Add(_id, cacheItem);
@@ -269,27 +279,32 @@ namespace TeamEXPRO
             var stream = storeGetFile.OpenFile(cacheInformationFileName, FileMode.Open, FileAccess.Read);
             var reader = new BinaryReader(stream);
 
-            // The index layout is: version int, next id int, record count int, then one CacheItem
-            // record per entry. For example, the values 1, 5, 2 mean two records follow and the
-            // next file will be "5.cache".
-            reader.ReadInt32(); // version
-
-            _id = reader.ReadInt32();
-            var recordCount = reader.ReadInt32();
-
-            for (var i = 0; i < recordCount; i++)
+            try
             {
-                // The placeholder values are overwritten by Read.
-                var cacheItem = new CacheItem(0, "", DateTime.MinValue);
-                cacheItem.Read(reader);
+                // The index layout is: version int, next id int, record count int, then one
+                // CacheItem record per entry. For example, the values 1, 5, 2 mean two records
+                // follow and the next file will be "5.cache".
+                reader.ReadInt32(); // version
 
-                _cachedItems.Add(cacheItem.Id, cacheItem);
-                _cachedItemsLookupTable.Add(cacheItem.ServerPath, cacheItem.Id);
+                _id = reader.ReadInt32();
+                var recordCount = reader.ReadInt32();
+
+                for (var i = 0; i < recordCount; i++)
+                {
+                    // The placeholder values are overwritten by Read.
+                    var cacheItem = new CacheItem(0, "", DateTimeOffset.MinValue);
+                    cacheItem.Read(reader);
+
+                    _cachedItems.Add(cacheItem.Id, cacheItem);
+                    _cachedItemsLookupTable.Add(cacheItem.ServerPath, cacheItem.Id);
+                }
             }
-
-            reader.Close();
-            stream.Close();
-            storeGetFile.Close();
+            finally
+            {
+                reader.Close();
+                stream.Close();
+                storeGetFile.Close();
+            }
         }
 
         public void Save()
@@ -337,17 +352,18 @@ namespace TeamEXPRO
 
             public void Read(BinaryReader br)
             {
-                // Reads fields in the order Write emits them: id, path, then the date as a string.
+                // Reads fields in the order Write emits them: id, path, then the date as a
+                // round-trip string.
                 Id = br.ReadInt32();
                 ServerPath = br.ReadString();
-                this.ModifiedDate = DateTime.Parse(br.ReadString());
+                this.ModifiedDate = DateTimeOffset.Parse(br.ReadString(), CultureInfo.InvariantCulture);
             }
 
             public void Write(BinaryWriter bw)
             {
                 bw.Write(this.Id);
                 bw.Write(this.ServerPath);
-                bw.Write(this.ModifiedDate.ToString());
+                bw.Write(this.ModifiedDate.ToString("o", CultureInfo.InvariantCulture));
             }
         }
 

@@ -70,6 +70,9 @@ namespace TeamEXPRO.Tests
             var readme = w.Item("$/Demo/Main/readme.txt");
             Assert.Equal(w.Content(4, readme.FullServerPath), cache.Add(readme, PreviewServerCacheManager.CacheType.Text));
             Assert.Equal(w.Content(4, readme.FullServerPath), cache.GetText(readme.FullServerPath));
+            var next = cache._id;
+            Assert.Equal(w.Content(4, readme.FullServerPath), cache.Add(readme, PreviewServerCacheManager.CacheType.Text));
+            Assert.Equal(next, cache._id);
             Assert.Equal(new Size(7, 5), ((Image)cache.Add(w.Item("$/Demo/Main/logo.png"), PreviewServerCacheManager.CacheType.Image)).Size);
             Assert.Equal(new Size(7, 5), cache.GetImage("$/Demo/Main/logo.png").Size);
             cache.Remove(readme.FullServerPath);

@@ -169,11 +169,32 @@ namespace TeamEXPRO.Tests
             var readme = w.Item("$/Demo/Main/readme.txt");
             cache.Add(readme, PreviewServerCacheManager.CacheType.Text);
             cache.Add(w.Item("$/Demo/Main/src/hello.py"), PreviewServerCacheManager.CacheType.Text);
+            Func<int> files = () => Directory.GetFiles(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "*.cache", SearchOption.AllDirectories).Length;
+            var count = files();
             w.Workspace.CheckOut(readme, false);
             File.WriteAllText(w.LocalPath(readme.FullServerPath), "new text");
             w.Workspace.CheckIn(w.Pending(), "Rewrite", "", "", "");
             Assert.Equal("new text", cache.Add(w.Item(readme.FullServerPath), PreviewServerCacheManager.CacheType.Text));
             Assert.Equal("new text", cache.GetText(readme.FullServerPath));
+            Assert.Equal(count, files());
+            // The saved index, loaded again on a machine ahead of UTC, holds the entry as current.
+            cache.Save();
+            var zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+            TimeZoneInfo.ClearCachedData();
+            PreviewServerCacheManager loaded;
+            try
+            {
+                loaded = (PreviewServerCacheManager)Activator.CreateInstance(typeof(PreviewServerCacheManager), true);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+            var next = loaded._id;
+            Assert.Equal("new text", loaded.Add(w.Item(readme.FullServerPath), PreviewServerCacheManager.CacheType.Text));
+            Assert.Equal(next, loaded._id);
             cache.Remove("$/Demo/nothing");
             cache.Clear();
             Assert.False(cache.Exists(readme.FullServerPath) || cache.Exists("$/Demo/Main/src/hello.py"));
