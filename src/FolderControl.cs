@@ -60,6 +60,11 @@ namespace TeamEXPRO
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                foreach (var watcher in _fileSystemWatcher.Values)
+                    watcher.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -173,10 +178,11 @@ namespace TeamEXPRO
                 index++;
             }
         
-            // Watcher events are paused so the folder created below does not also reach
-            // WatcherCreated, which would add a second node for it.
-            var fsw = _fileSystemWatcher.ElementAt(0);
-            fsw.Value.EnableRaisingEvents = false;
+            // This server's watcher, if it has one, is paused so the folder created below does not
+            // also reach WatcherCreated, which would add a second node for it.
+            FileSystemWatcher fsw;
+            if (_fileSystemWatcher.TryGetValue(node.Server, out fsw))
+                fsw.EnableRaisingEvents = false;
 
             var item = node.CreateFolder("New Folder " + index);
             if (item != null)
@@ -193,7 +199,8 @@ namespace TeamEXPRO
             }
 
 
-            _fileSystemWatcher.ElementAt(0).Value.EnableRaisingEvents = true;
+            if (fsw != null)
+                fsw.EnableRaisingEvents = true;
         }
 
         /// <summary>
@@ -227,12 +234,10 @@ namespace TeamEXPRO
             {
                 if (ConnectingToWorkspace != null) ConnectingToWorkspace(e.Item.Server);
                 e.Item.Server.Connect();
-                // The unconnected node is dropped here because PopulateRootItems adds a fresh root
-                // for this server; other servers' nodes stay, since first is false.
-                e.Item.Node.Remove();
                 var workspace = e.Item.Server.GetWorkspace();
 
-                // Nothing is loaded or watched unless the default workspace opens.
+                // Nothing is loaded or watched unless the default workspace opens; otherwise the
+                // server's node stays as it was.
                 if (workspace.OpenDefaultWorkspace())
                 {
                     var itemSet = e.Item.Server.RootItemSet;
@@ -247,9 +252,11 @@ namespace TeamEXPRO
                     else
                     {
                         // DirectoryName filter means only folder create, delete and rename raise
-                        // events, including in subfolders.
+                        // events, including in subfolders. They are handled on the tree's thread,
+                        // which alone reads and changes _nodeList.
                         var fsw = new FileSystemWatcher(item.FullLocalPath)
                                              {
+                                                 SynchronizingObject = treeView1,
                                                  EnableRaisingEvents = true,
                                                  IncludeSubdirectories = true,
                                                  NotifyFilter = NotifyFilters.DirectoryName
@@ -260,7 +267,9 @@ namespace TeamEXPRO
                         _fileSystemWatcher.Add(item.Server, fsw);
                     }
 
-                   
+                    // The unconnected node is dropped here because PopulateRootItems adds a fresh
+                    // root for this server; other servers' nodes stay, since first is false.
+                    e.Item.Node.Remove();
                     PopulateRootItems(false, item.Server);
                 }
             }
@@ -276,10 +285,10 @@ namespace TeamEXPRO
             }
            
 
-            // Scans the disk under every indexed folder, from all loaded servers, for folders not
-            // yet shown.
+            // Scans the disk under every indexed folder of this server for folders not yet shown;
+            // those of servers loaded before are shown already.
             treeView1.BeginUpdate();
-            foreach (var node in _nodeList)
+            foreach (var node in _nodeList.Where(n => n.Value.Server == e.Item.Server))
             {
                 GetLocalDirectories(node.Value);
             }
@@ -441,7 +450,7 @@ namespace TeamEXPRO
 
         }
 		/// <summary>
-		/// Runs on a watcher thread, so the node is removed through Invoke. The match is an exact,
+		/// Runs on the tree's thread, to which the watcher hands its events. The match is an exact,
 		/// case-sensitive comparison of local paths.
 		/// </summary>
 		private void WatcherDeleted(object sender, FileSystemEventArgs e)
@@ -465,7 +474,7 @@ namespace TeamEXPRO
             
         }
         /// <summary>
-        /// Runs on a watcher thread. The new folder is added under the first indexed item whose
+        /// Runs on the tree's thread. The new folder is added under the first indexed item whose
         /// local path equals its parent directory exactly. A folder with no such parent is ignored.
         /// </summary>
         private void WatcherCreated(object sender, FileSystemEventArgs e)
@@ -518,7 +527,7 @@ namespace TeamEXPRO
         }
 
         /// <summary>
-        /// Tree changes go through Invoke because this is reached from watcher threads. The new
+        /// Reached from WatcherCreated on the tree's thread, where Invoke runs at once. The new
         /// folder's server path is the parent's path plus "/" plus the name. For example, "$/a"
         /// with "b" gives key "$/a/b", and the root "$/" with "b" gives "$/b".
         /// </summary>

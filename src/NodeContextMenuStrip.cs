@@ -66,6 +66,7 @@ namespace TeamEXPRO
 
 
             }
+            dlg.Dispose();
         }
 
         private void GetLatestClick(object sender, EventArgs e)
@@ -109,6 +110,7 @@ namespace TeamEXPRO
                     if (RefreshContents != null)
                         RefreshContents();
                 }
+                dlg.Dispose();
             }
         }
 
@@ -138,6 +140,7 @@ namespace TeamEXPRO
                     if (RefreshContents != null)
                         RefreshContents();
                 }
+                dlg.Dispose();
             }
         }
 
@@ -180,6 +183,7 @@ namespace TeamEXPRO
                     if (allItemsImported && RefreshContents != null)
                         RefreshContents();
                 }
+                dlg.Dispose();
             }
         }
 
@@ -349,8 +353,8 @@ namespace TeamEXPRO
             // only after the last dialog closes.
             foreach (SourceControlItem item in ItemNodeList)
             {
-                var dlg = new ViewHistoryForm(item);
-                dlg.ShowDialog();
+                using (var dlg = new ViewHistoryForm(item))
+                    dlg.ShowDialog();
             }
             if (RefreshContents != null)
                 RefreshContents();

@@ -111,6 +111,13 @@ namespace TeamEXPRO.Tests
             Assert.Contains(@"DefaultCollection\Workspace\Main\src", paths);
             Assert.Contains(@"DefaultCollection\Workspace\Release\src", paths);
             Assert.IsType<LocalItem>(Ui.Node(folders, @"DefaultCollection\Workspace\Main\extra").Tag);
+            // A second server whose collection is gone, so its workspace does not open, stays in the tree; no folder is added twice.
+            var gone = Ui.NewServer(w.Log);
+            gone.Name = "Gone";
+            gone.Uri = new Uri("http://localhost:8080/tfs/Gone");
+            folders.Connect(false, gone);
+            Ui.Click(Ui.TreeMenu(folders, "Gone"), "LoadTheWorkspace");
+            Assert.Equal(paths.Concat(new[] { "Gone" }).OrderBy(p => p), Ui.TreePaths(folders).OrderBy(p => p));
             folders.FindForm().Close();
         }
 
@@ -317,6 +324,38 @@ namespace TeamEXPRO.Tests
             Assert.True(Directory.Exists(Path.Combine(w.Local, "Main", "Notes")));
             Assert.False(Directory.Exists(created));
             Assert.Equal(Path.Combine(w.Local, "Main", "Notes"), ((SourceControlItem)tree.SelectedNode.Tag).FullLocalPath);
+            folders.FindForm().Close();
+        }
+
+        [Fact]
+        public void NewFolder_UnderSecondLoadedServer_ShowsOneNode()
+        {
+            var w = new World("$/Demo/Main");
+            var collection = Path.Combine(w.Store, "localhost_8080", "DefaultCollection");
+            foreach (var file in Directory.GetFiles(collection, "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "workspaces.xml"))
+            {
+                var target = Path.Combine(w.Store, "localhost_8080", "Other") + file.Substring(collection.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            var local = Env.NewDir("other");
+            Directory.CreateDirectory(Path.Combine(local, "src"));
+            var other = new TfsSourceControlServer(w.Log) { Name = "Other", Uri = new Uri("http://localhost:8080/tfs/Other") };
+            Assert.True(other.Connect());
+            Assert.True(other.GetWorkspace().CreateWorkspace("Ws2", "$/Demo/Release", local));
+            var folders = Ui.Connected(w);
+            folders.Connect(false, other);
+            Ui.Click(Ui.TreeMenu(folders, "Other"), "LoadTheWorkspace");
+            Ui.Click(Ui.TreeMenu(folders, @"Other\Workspace\src"), "CreateNewFolder");
+            // A folder made on disk afterwards shows that the watcher's earlier events have come in.
+            Directory.CreateDirectory(Path.Combine(local, "src", "Later"));
+            var src = Ui.Node(folders, @"Other\Workspace\src").Nodes.Cast<TreeNode>();
+            for (var i = 0; i < 50 && !src.Any(n => n.Text == "Later"); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+                Application.DoEvents();
+            }
+            Assert.Equal(new[] { "Later", "New Folder 1" }, src.Select(n => n.Text).OrderBy(t => t));
             folders.FindForm().Close();
         }
 
