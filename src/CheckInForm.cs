@@ -63,21 +63,21 @@ namespace TeamEXPRO
             if (!String.IsNullOrEmpty(_comment))
             {
                 //Save this as a previous comment
-                string[] idealComments = (Settings.Default.PreviousComments.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries));
+                string[] previousComments = Settings.Default.PreviousComments.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 // Keeps the new comment plus at most ten older ones, so the history holds up to
                 // eleven entries; with 12 stored, the last two are dropped.
-                int x = 0;
+                int keptCount = 0;
                 // '|' is used as a string separator in settings, so can't be allowed in a stored comment
                 string newSettingsString = _comment.Replace('|', ' ');
 
-                foreach (string idealComment in idealComments)
+                foreach (string previousComment in previousComments)
                 {
                     // The new comment goes first, so the list stays newest first. Repeats are not
                     // removed, so reusing a comment stores it twice.
-                    newSettingsString += '|' + idealComment;
-                    x++;
+                    newSettingsString += '|' + previousComment;
+                    keptCount++;
 
-                    if (x == 10)
+                    if (keptCount == 10)
                         break;
                 }
                 

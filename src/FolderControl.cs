@@ -27,7 +27,7 @@ namespace TeamEXPRO
         /// One watcher per server. Reloading a workspace repoints the existing watcher instead of
         /// adding a second one.
         /// </summary>
-        private readonly Dictionary<SourceControlServer,FileSystemWatcher> _fileSystemWatcher = new Dictionary<SourceControlServer, FileSystemWatcher>();
+        private readonly Dictionary<SourceControlServer,FileSystemWatcher> _fileSystemWatchers = new Dictionary<SourceControlServer, FileSystemWatcher>();
         /// <summary>
         /// Filled when a workspace opens. GetLocalDirectories matches folder paths against it to
         /// mark folders with a pending change.
@@ -62,7 +62,7 @@ namespace TeamEXPRO
             }
             if (disposing)
             {
-                foreach (var watcher in _fileSystemWatcher.Values)
+                foreach (var watcher in _fileSystemWatchers.Values)
                     watcher.Dispose();
             }
             base.Dispose(disposing);
@@ -181,7 +181,7 @@ namespace TeamEXPRO
             // This server's watcher, if it has one, is paused so the folder created below does not
             // also reach WatcherCreated, which would add a second node for it.
             FileSystemWatcher fsw;
-            if (_fileSystemWatcher.TryGetValue(node.Server, out fsw))
+            if (_fileSystemWatchers.TryGetValue(node.Server, out fsw))
                 fsw.EnableRaisingEvents = false;
 
             var item = node.CreateFolder("New Folder " + index);
@@ -245,9 +245,9 @@ namespace TeamEXPRO
                     
                     _pendingChangeList = workspace.GetPendingChanges();
 
-                    if (_fileSystemWatcher.ContainsKey(item.Server))
+                    if (_fileSystemWatchers.ContainsKey(item.Server))
                     {
-                        _fileSystemWatcher[item.Server].Path = item.FullLocalPath;
+                        _fileSystemWatchers[item.Server].Path = item.FullLocalPath;
                     }
                     else
                     {
@@ -263,8 +263,8 @@ namespace TeamEXPRO
                                              };
                         fsw.Created += WatcherCreated;
                         fsw.Deleted += WatcherDeleted;
-                        fsw.Renamed += watcher_Renamed;
-                        _fileSystemWatcher.Add(item.Server, fsw);
+                        fsw.Renamed += WatcherRenamed;
+                        _fileSystemWatchers.Add(item.Server, fsw);
                     }
 
                     // The unconnected node is dropped here because PopulateRootItems adds a fresh
@@ -397,9 +397,9 @@ namespace TeamEXPRO
                                 item.PendingChangesNode.SelectedImageKey = "pendingchanges16x16.ico";
                             // The clone keeps the root's server but has its own item type, so
                             // handlers can tell the Pending Changes node from the root.
-                            var item2 = rootItem.Clone();
-                            item2.ItemType = SourceControlItemType.PendingChangesRoot;
-                            item.PendingChangesNode.Tag = item2;
+                            var pendingChangesItem = rootItem.Clone();
+                            pendingChangesItem.ItemType = SourceControlItemType.PendingChangesRoot;
+                            item.PendingChangesNode.Tag = pendingChangesItem;
                             item.SourceControlNode = childNode.Nodes.Add("Workspace");
                             item.SourceControlNode.ImageKey = item.SourceControlNode.SelectedImageKey =
                                                               "sccfiles16x16.ico";
@@ -445,7 +445,7 @@ namespace TeamEXPRO
             treeView1.EndUpdate();
         }
 
-        private static void watcher_Renamed(object sender, RenamedEventArgs e)
+        private static void WatcherRenamed(object sender, RenamedEventArgs e)
         {
 
         }

@@ -63,15 +63,15 @@ namespace TeamEXPRO
             {
                 string imageKey = reader.ReadString();
 
+                string date = reader.ReadString();
+
                 string action = reader.ReadString();
 
                 string text = reader.ReadString();
 
-                string itemText = reader.ReadString();
-
-                ListViewItem listViewItem = listView1.Items.Add(action);
+                ListViewItem listViewItem = listView1.Items.Add(date);
+                listViewItem.SubItems.Add(action);
                 listViewItem.SubItems.Add(text);
-                listViewItem.SubItems.Add(itemText);
                 listViewItem.ImageKey = imageKey;
             }
             reader.Close();

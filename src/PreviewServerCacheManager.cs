@@ -269,14 +269,14 @@ namespace TeamEXPRO
 
             string cacheInformationFileName = string.Format("{0}", "cache.dat");
 
-            var storeGetFile = IsolatedStorageFile.GetUserStoreForAssembly();
-            if (!storeGetFile.FileExists(cacheInformationFileName))
+            var store = IsolatedStorageFile.GetUserStoreForAssembly();
+            if (!store.FileExists(cacheInformationFileName))
             {
-                storeGetFile.Close();
+                store.Close();
                 return;
             }
 
-            var stream = storeGetFile.OpenFile(cacheInformationFileName, FileMode.Open, FileAccess.Read);
+            var stream = store.OpenFile(cacheInformationFileName, FileMode.Open, FileAccess.Read);
             var reader = new BinaryReader(stream);
 
             try
@@ -303,7 +303,7 @@ namespace TeamEXPRO
             {
                 reader.Close();
                 stream.Close();
-                storeGetFile.Close();
+                store.Close();
             }
         }
 
@@ -316,10 +316,10 @@ namespace TeamEXPRO
 
             string cacheInformationFileName = string.Format("{0}", "cache.dat");
 
-            var storeWriteFile = IsolatedStorageFile.GetUserStoreForAssembly();
+            var store = IsolatedStorageFile.GetUserStoreForAssembly();
             // CreateFile replaces any existing index, so every save rewrites the whole file.
-            var streamWriteFile = storeWriteFile.CreateFile(cacheInformationFileName);
-            var writer = new BinaryWriter(streamWriteFile);
+            var stream = store.CreateFile(cacheInformationFileName);
+            var writer = new BinaryWriter(stream);
            
             // The write order must match the read order in Load.
             writer.Write(1); // version
@@ -333,8 +333,8 @@ namespace TeamEXPRO
             }
 
             writer.Close();
-            streamWriteFile.Close();
-            storeWriteFile.Close();
+            stream.Close();
+            store.Close();
         }
 
         internal class CacheItem

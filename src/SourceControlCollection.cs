@@ -21,7 +21,7 @@ namespace TeamEXPRO
         /// Set only by the TeamProjectCollection constructor. The other constructor also leaves
         /// Description null.
         /// </summary>
-        protected bool _IsDefault;
+        protected bool _isDefault;
     }
 
     public class TfsSourceControlCollection : SourceControlCollection
@@ -35,7 +35,7 @@ namespace TeamEXPRO
         {
             _name = collection.Name;
             _description = collection.Description;
-            _IsDefault = collection.IsDefault;
+            _isDefault = collection.IsDefault;
         }
     }
 }

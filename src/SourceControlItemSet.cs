@@ -22,8 +22,6 @@ namespace TeamEXPRO
         #endregion
     }
 
-    #region Nested type: TfsSourceControlItemSet
-
     public class TfsSourceControlItemSet : SourceControlItemSet
     {
         private readonly ItemSet _itemSet;
@@ -93,6 +91,4 @@ namespace TeamEXPRO
             }
         }
     }
-
-    #endregion
 }

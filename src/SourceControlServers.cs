@@ -39,8 +39,8 @@ namespace TeamEXPRO
         /// </summary>
         public static string GetServersFileName()
         {
-            string homeDrive = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string appFolder = Path.Combine(homeDrive, "TeamEXPRO");
+            string appDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            string appFolder = Path.Combine(appDataFolder, "TeamEXPRO");
             if (!Directory.Exists(appFolder))
             {
                 Directory.CreateDirectory(appFolder);

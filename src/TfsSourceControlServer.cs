@@ -13,7 +13,7 @@ namespace TeamEXPRO
 	{
 		private TfsTeamProjectCollection _tpc;
 		private TfsConfigurationServer _configurationServer;
-		private ITeamProjectCollectionService _TPCService;
+		private ITeamProjectCollectionService _collectionService;
 		private VersionControlServer _vcs;
 		private string _lastError;
 		private SourceControlWorkspace _workspace;
@@ -25,7 +25,7 @@ namespace TeamEXPRO
 
 		public override List<SourceControlCollection> GetCollections()
 		{
-			var items = _TPCService.GetCollections().Select(tpc => new TfsSourceControlCollection(tpc)).Cast<SourceControlCollection>();
+			var items = _collectionService.GetCollections().Select(tpc => new TfsSourceControlCollection(tpc)).Cast<SourceControlCollection>();
 			return items.ToList();
 		}
 
@@ -128,7 +128,7 @@ namespace TeamEXPRO
 					CurrentCredentials = credential;
 
 					_configurationServer = TfsConfigurationServerFactory.GetConfigurationServer(uri);
-					_TPCService = _configurationServer.GetService<ITeamProjectCollectionService>();
+					_collectionService = _configurationServer.GetService<ITeamProjectCollectionService>();
 
 					_tpc.Connect(ConnectOptions.IncludeServices);
 					_vcs = _tpc.GetService<VersionControlServer>();

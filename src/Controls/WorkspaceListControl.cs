@@ -120,16 +120,16 @@ namespace TeamEXPRO.Controls
         /// </summary>
         private void AddTFSWorkspace_Execute(object sender, EventArgs e)
         {
-            Microsoft.TeamFoundation.Client.TeamProjectPicker tpp = new TeamProjectPicker();
+            TeamProjectPicker picker = new TeamProjectPicker();
 
-            if(tpp.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if(picker.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // we have a tfs server
                 var server = new TfsSourceControlServer(null)
                 {
-                    Name = tpp.SelectedTeamProjectCollection.Name,
-                    Uri = tpp.SelectedTeamProjectCollection.Uri,
-                    Port = tpp.SelectedTeamProjectCollection.Uri.Port
+                    Name = picker.SelectedTeamProjectCollection.Name,
+                    Uri = picker.SelectedTeamProjectCollection.Uri,
+                    Port = picker.SelectedTeamProjectCollection.Uri.Port
                 };
                 MainForm.Servers.Add(server);
                 MainForm.Servers.Serialize(SourceControlServers.GetServersFileName());
@@ -138,7 +138,7 @@ namespace TeamEXPRO.Controls
                 // because both only append.
                 WorkspacesList.Items.Add(server.Name);
             }
-            tpp.Dispose();
+            picker.Dispose();
         }
 
         public void LoadConfig()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace TeamEXPRO.Tests
 {
-    /// <summary>One test per job of the plan, run the way a user runs it.</summary>
+    /// <summary>One test per task a user does, run the way a user runs it.</summary>
     public class JobTests : TestBase
     {
         private const string Readme = "$/Demo/Main/readme.txt";
