@@ -173,7 +173,7 @@ namespace TeamEXPRO
             var index = 1;
             // Picks the first unused name. If "New Folder 1" and "New Folder 2" exist, index stops
             // at 3.
-            while (System.IO.Directory.Exists(System.IO.Path.Combine(node.FullLocalPath, "New Folder " + index)))
+            while (Directory.Exists(Path.Combine(node.FullLocalPath, "New Folder " + index)))
             {
                 index++;
             }
@@ -455,8 +455,6 @@ namespace TeamEXPRO
 		/// </summary>
 		private void WatcherDeleted(object sender, FileSystemEventArgs e)
 		{
-            Path.GetDirectoryName(e.FullPath);
-
             foreach (var node in _nodeList)
             {
                 if (node.Value.FullLocalPath == e.FullPath)
@@ -470,8 +468,6 @@ namespace TeamEXPRO
                     break;
                 }
             }
-            return;
-            
         }
         /// <summary>
         /// Runs on the tree's thread. The new folder is added under the first indexed item whose

@@ -14,10 +14,9 @@ namespace TeamEXPRO
 
 		public void ExpandAllColumnsToFit()
 		{
-			foreach (var item in Columns)
+			foreach (ColumnHeader column in Columns)
 			{
-				var c = (ColumnHeader) item;
-				c.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
+				column.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
 			}
 		}
 	}

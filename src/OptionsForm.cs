@@ -48,7 +48,7 @@ namespace TeamEXPRO
       // TotalSize equal to long.MaxValue is treated as "no limit", so only the used size is shown;
       // otherwise the label reads "used / total".
       if (PreviewServerCacheManager.Instance.TotalSize == long.MaxValue)
-        CacheAmount.Text = string.Format("{0}", FileSize.ToString(PreviewServerCacheManager.Instance.Size));
+        CacheAmount.Text = FileSize.ToString(PreviewServerCacheManager.Instance.Size);
       else
         CacheAmount.Text = string.Format("{0} / {1}", FileSize.ToString(PreviewServerCacheManager.Instance.Size), FileSize.ToString(PreviewServerCacheManager.Instance.TotalSize));
     }

@@ -165,7 +165,7 @@ namespace TeamEXPRO
         /// Returns a string for Text and an Image for Image. Returns null if the file is not in the
         /// store after the download call.
         /// </summary>
-        public object Add(SourceControlItem item, PreviewServerCacheManager.CacheType cacheType)
+        public object Add(SourceControlItem item, CacheType cacheType)
         {
             if (_cachedItems == null)
             {
@@ -246,7 +246,7 @@ namespace TeamEXPRO
             }
         }
 
-        protected PreviewServerCacheManager()
+        private PreviewServerCacheManager()
         {
             // Must be set before Load, which does nothing while disabled.
             this.Enabled = true;
@@ -267,7 +267,7 @@ namespace TeamEXPRO
             _cachedItems.Clear();
             _cachedItemsLookupTable.Clear();
 
-            string cacheInformationFileName = string.Format("{0}", "cache.dat");
+            string cacheInformationFileName = "cache.dat";
 
             var store = IsolatedStorageFile.GetUserStoreForAssembly();
             if (!store.FileExists(cacheInformationFileName))
@@ -314,7 +314,7 @@ namespace TeamEXPRO
                 return;
             }
 
-            string cacheInformationFileName = string.Format("{0}", "cache.dat");
+            string cacheInformationFileName = "cache.dat";
 
             var store = IsolatedStorageFile.GetUserStoreForAssembly();
             // CreateFile replaces any existing index, so every save rewrites the whole file.

@@ -49,13 +49,12 @@ namespace TeamEXPRO
             }
             else
             {
-                string path = serverPath;
                 RecursionType recursion = RecursionType.OneLevel;
                 if (recurseMode == RecurseMode.Full)
                     recursion = RecursionType.Full;
-                // The queried folder itself comes back in the result. The ServerItem == path test
-                // below marks it as root.
-                _itemSet = server.VCS.GetItems(path, recursion);
+                // The queried folder itself comes back in the result. The ServerItem == serverPath
+                // test below marks it as root.
+                _itemSet = server.VCS.GetItems(serverPath, recursion);
 
                 Clear();
 
@@ -64,7 +63,7 @@ namespace TeamEXPRO
                     var itemNode = new TfsSourceControlItem(_logControl);
 
                     itemNode.Item = item;
-                    if (item.ServerItem == path)
+                    if (item.ServerItem == serverPath)
                         itemNode.IsRoot = true;
 
                     string serverItem = item.ServerItem;

@@ -287,8 +287,7 @@ namespace TeamEXPRO
       {
         if (Item != null)
         {
-          DateTime time = Item.CheckinDate.ToLocalTime();
-          return time;
+          return Item.CheckinDate.ToLocalTime();
         }
         // With no server item the current time is returned, so an unsaved item always looks
         // freshly checked in.

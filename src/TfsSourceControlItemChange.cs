@@ -22,10 +22,8 @@ namespace TeamEXPRO
             _change = change;
             _workspace = workspace;
             // Fetches the whole changeset from the server for every item, so building many items
-            // costs one server call each. The double cast through object compiles whatever the
-            // return type is, but throws InvalidCastException at run time unless the returned
-            // object is a TfsSourceControlChangeSet.
-            var changeSet = (TfsSourceControlChangeSet)(object)_workspace.Server.GetChangeSet(_change.Item.ChangesetId);
+            // costs one server call each.
+            var changeSet = _workspace.Server.GetChangeSet(_change.Item.ChangesetId);
             _comment = changeSet.Comment;
             _committer = changeSet.Committer;
             _codeReviewerComment = changeSet.CodeReviewerComment;

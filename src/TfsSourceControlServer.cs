@@ -39,9 +39,7 @@ namespace TeamEXPRO
 			try
 			{
 				var changeset = VCS.GetChangeset(changeSetId);
-				var tfsChangeset = new TfsSourceControlChangeSet(changeset);
-				return tfsChangeset;
-			
+				return new TfsSourceControlChangeSet(changeset);
 			}
 			catch (Exception ex)
 			{
@@ -139,7 +137,7 @@ namespace TeamEXPRO
 
 				if (--times == 0) break;
 
-				var provider = new Microsoft.TeamFoundation.Client.UICredentialsProvider();
+				var provider = new UICredentialsProvider();
 				credential = provider.GetCredentials(Uri, credential);
 			} while (times > 0);
 
