@@ -18,6 +18,7 @@ namespace TeamEXPRO
         private readonly Dictionary<int, CacheItem> _cachedItems;
         private readonly Dictionary<string, int> _cachedItemsLookupTable;
         private static PreviewServerCacheManager _instance;
+        private const string CacheInformationFileName = "cache.dat";
 
         public bool Enabled { get; private set; }
 
@@ -267,16 +268,14 @@ namespace TeamEXPRO
             _cachedItems.Clear();
             _cachedItemsLookupTable.Clear();
 
-            string cacheInformationFileName = "cache.dat";
-
             var store = IsolatedStorageFile.GetUserStoreForAssembly();
-            if (!store.FileExists(cacheInformationFileName))
+            if (!store.FileExists(CacheInformationFileName))
             {
                 store.Close();
                 return;
             }
 
-            var stream = store.OpenFile(cacheInformationFileName, FileMode.Open, FileAccess.Read);
+            var stream = store.OpenFile(CacheInformationFileName, FileMode.Open, FileAccess.Read);
             var reader = new BinaryReader(stream);
 
             try
@@ -314,11 +313,9 @@ namespace TeamEXPRO
                 return;
             }
 
-            string cacheInformationFileName = "cache.dat";
-
             var store = IsolatedStorageFile.GetUserStoreForAssembly();
             // CreateFile replaces any existing index, so every save rewrites the whole file.
-            var stream = store.CreateFile(cacheInformationFileName);
+            var stream = store.CreateFile(CacheInformationFileName);
             var writer = new BinaryWriter(stream);
            
             // The write order must match the read order in Load.
